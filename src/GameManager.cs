@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GameManager : MonoBehaviour
+{
+    public TestFlg Test;
+	void Start()
+	{
+        Test |= TestFlg.UnnkoFlg;
+        if (!MyException.HasFlag((System.Enum)Test, (System.Enum)(TestFlg.DoorTapFlg | TestFlg.UnnkoFlg)))
+        {
+            Debug.Log("aaaaaaaaaa");
+        }
+
+        Test |= TestFlg.DoorTapFlg;
+
+        Debug.Log("aaaaaaaaaa" + Test.ToString());
+	}
+
+	void Update ()
+	{
+	}
+}

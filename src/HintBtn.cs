@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class HintBtn : MonoBehaviour
+{
+    public int StageNo;
+
+	void Start ()
+	{
+	}
+
+    void HintView ()
+    {
+    }
+}

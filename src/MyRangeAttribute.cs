@@ -1,0 +1,23 @@
+using UnityEngine;
+
+//  修正可能な範囲の指定
+public class MyRangeAttribute : PropertyAttribute
+{
+    float min_f, max_f;
+    int min_i, max_i;
+    public float MinF { get { return min_f; } }
+    public float MaxF { get { return max_f; } }
+    public int MinI { get { return min_i; } }
+    public int MaxI { get { return max_i; } }
+
+    public MyRangeAttribute(int arg_min, int arg_max)
+    {
+        min_i = arg_min;
+        max_i = arg_max;
+    }
+    public MyRangeAttribute(float arg_min, float arg_max)
+    {
+        min_f = arg_min;
+        max_f = arg_max;
+    }
+}

@@ -1,0 +1,70 @@
+using UnityEngine;
+
+public class ParticleManager : MonoBehaviour
+{
+    int ParticleCnt;
+    int ParticleOnCnt;
+    GameObject[] ParticleObj = new GameObject[ 10 ];
+    GameObject ParticleCamera;
+    public bool ParticleFlg;
+    
+	void Start ()
+	{
+	    ParticleFlg = true;
+	    ParticleCamera = GameObject.Find("ParticleCamera");
+	}
+
+	void Update ()
+	{
+		if(ParticleFlg == true)
+		{
+	        if( Input.touchCount != 0 )
+	        {
+	            if( Input.GetTouch( 0 ).phase == TouchPhase.Began )
+	            {
+					ParticleCnt = 2;
+	                PartycleStart();
+	            }
+	            if( Input.GetTouch( 0 ).phase == TouchPhase.Moved )
+	            {
+	                PartycleStart();
+	            }
+	            if( Input.GetTouch( 0 ).phase == TouchPhase.Canceled )
+	            {
+	                ParticleCnt = 0;
+	            }
+	        }
+      }
+	}
+	
+	void PartycleStart()
+	{
+		if(ParticleCnt < 20)
+		{
+		    ParticleCnt++;
+		    if(ParticleCnt == 20)
+		    {
+		        ParticleCnt = 1;
+			}
+			if( ParticleCnt % 3 == 0 )
+			{
+	            ParticleOnCnt++;
+	            ParticleObj[ ParticleOnCnt -1 ] = Resources.Load( "TouchEffect" ) as GameObject;
+	            ParticleObj[ ParticleOnCnt -1 ].renderer.sortingOrder = 1;
+	            Vector3 ParOnMove = Camera.main.ScreenToWorldPoint( new Vector3( Input.GetTouch( 0 ).position.x, Input.GetTouch( 0 ).position.y, -50f ) );
+	            Vector3 ScreenPos = Camera.main.WorldToScreenPoint( new Vector3( ParOnMove.x, ParOnMove.y, -50f ) );
+	            ParticleObj[ ParticleOnCnt -1 ].transform.position = new Vector3( ParOnMove.x, ParOnMove.y, -50f );
+	            ParticleObj[ ParticleOnCnt -1 ] = Instantiate( ParticleObj[ ParticleOnCnt -1 ] ) as GameObject;
+	            ParticleObj[ ParticleOnCnt -1 ].particleSystem.startColor = new Color( 0.1f, 0.5f, 0.1f );
+	            ParticleObj[ ParticleOnCnt -1 ].transform.parent = ParticleCamera.transform;
+	            ParticleObj[ ParticleOnCnt -1 ].name = "TouchEffect" + ParticleOnCnt;
+	            ParticleObj[ ParticleOnCnt -1 ].particleSystem.Play();
+	            Destroy( GameObject.Find( "TouchEffect" + ParticleOnCnt ), ParticleObj[ ParticleOnCnt -1 ].particleSystem.startLifetime );
+	            if(ParticleOnCnt == 10)
+	            {
+	                ParticleOnCnt = 0;
+	            }
+	        }
+        }
+	}
+}

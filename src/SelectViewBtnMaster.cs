@@ -1,0 +1,77 @@
+/*
+ * Pages the stage select sideways: NextView and PrevView slide the Stage container 640 units left
+ * or right with a 0.2 second tween. StageChangeCnt stays the page index between 0 and 4, and the
+ * arrow in Direction for the end reached is hidden. SelectStageBtn loads the scene named by the
+ * number followed by st.
+ */
+using UnityEngine;
+
+public class SelectViewBtnMaster : MonoBehaviour
+{
+    public GameObject SelectView;
+    public GameObject [] Direction = new GameObject[2];
+    public GameObject Stage;
+
+    public int StageChangeCnt;
+    public int SelectStageNum;
+
+    void Start ()
+    {
+    }
+	
+    void Update ()
+    {
+    }
+
+    void SelectStageBtn(int stagenum){
+        Application.LoadLevel(stagenum+"st");
+    }
+
+    //次のセレクトページに行くボタンを押したら左にスライドする
+    void NextView(){
+        // Each page is 640 units wide, so page n sits at the starting x minus 640·n; at page 4 the
+        // container has moved 2560 units left.
+        if(StageChangeCnt < 4){
+
+            Direction[0].SetActive(true);
+            Direction[1].SetActive(true);
+            
+            StageChangeCnt ++;
+
+            Go.to( Stage.transform, 0.2f, new GoTweenConfig()
+                .localPosition( new Vector3(Stage.transform.localPosition.x-640,Stage.transform.localPosition.y,Stage.transform.localPosition.z), false )
+                .onComplete( c => {
+                    return;
+                } )
+            );
+        }
+
+        // Both arrows are shown first, then Direction[1], the next arrow, is hidden on the last
+        // page; PrevView hides Direction[0] at page 0 in the same way.
+        if(StageChangeCnt == 4){
+            Direction[1].SetActive(false);
+        }
+    }
+
+    //前のセレクトページに行くボタンを押したら右にスライドする
+    void PrevView(){
+        if(StageChangeCnt > 0){
+
+            Direction[0].SetActive(true);
+            Direction[1].SetActive(true);
+            
+            StageChangeCnt --;
+
+            Go.to( Stage.transform, 0.2f, new GoTweenConfig()
+                .localPosition( new Vector3(Stage.transform.localPosition.x+640,Stage.transform.localPosition.y,Stage.transform.localPosition.z), false )
+                .onComplete( c => {
+                    return;
+                } )
+            );
+        }
+
+        if(StageChangeCnt == 0){
+            Direction[0].SetActive(false);
+        }
+    }
+}
