@@ -1,0 +1,6 @@
+[System.Flags]
+public enum TestFlg
+{
+    UnnkoFlg = 1,
+    DoorTapFlg = 2,
+}

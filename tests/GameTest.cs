@@ -1,0 +1,51 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from a fresh engine with empty preferences in memory, and ends
+/// with no script callback having thrown.</summary>
+public abstract class GameTest : IDisposable
+{
+    protected GameTest()
+    {
+        Engine.Reset();
+    }
+
+    public virtual void Dispose()
+    {
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    protected static GameObject Make(string name, params Type[] components)
+    {
+        var go = new GameObject(name);
+        foreach (Type t in components) go.AddComponent(t);
+        return go;
+    }
+
+    /// <summary>A SoundManager whose lists hold a clip of that many seconds for each name.</summary>
+    protected static SoundManager MakeSounds(float seconds, params string[] names)
+    {
+        SoundManager sounds = null;
+        Engine.Build(() =>
+        {
+            sounds = Make("SoundManager", typeof(SoundManager)).GetComponent<SoundManager>();
+            var bgm = names.Select(n => new BGM()).ToArray();
+            var se = names.Select(n => new SE()).ToArray();
+            for (int i = 0; i < names.Length; i++)
+            {
+                AudioClip clip = AudioClip.Create(names[i], (int)(seconds * 44100), 1, 44100, false);
+                Engine.SetField(bgm[i], "clip", clip);
+                Engine.SetField(se[i], "clip", clip);
+            }
+            Engine.SetField(sounds, "bgm_list", bgm);
+            Engine.SetField(sounds, "se_list", se);
+        });
+        return sounds;
+    }
+
+    protected static bool Logged(string line) { return Engine.Lines.Contains(line); }
+}
