@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net;
 using UnityEngine;
 using Xunit;
 
@@ -12,6 +13,7 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         Engine.Reset();
+        WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9/");
     }
 
     public virtual void Dispose()
@@ -48,4 +50,20 @@ public abstract class GameTest : IDisposable
     }
 
     protected static bool Logged(string line) { return Engine.Lines.Contains(line); }
+
+    protected static GameObject Find(string name) { return GameObject.Find(name); }
+
+    protected static string SpriteOf(string name) { return Find(name).GetComponent<tk2dBaseSprite>().GetCurrentSpriteDef().name; }
+
+    /// <summary>Starts the player at a stage and waits for its fade-in to end.</summary>
+    protected static void PlayStage(int n)
+    {
+        Player.Start("st" + n);
+        Engine.Run(4);
+    }
+
+    protected static void Taps(params string[] names)
+    {
+        foreach (string name in names) Assert.True(Player.Tap(name), "no " + name + " on screen");
+    }
 }

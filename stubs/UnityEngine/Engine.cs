@@ -36,7 +36,7 @@ namespace UnityEngine
         static readonly List<Tuple<Object, double>> destroyQueue = new List<Tuple<Object, double>>();
         static readonly List<Tuple<MonoBehaviour, string, double, int>> invokes = new List<Tuple<MonoBehaviour, string, double, int>>();
         static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
-        static int building;
+        static int building, scenesLoaded;
         static double now;
 
         public static void Report(string line)
@@ -70,11 +70,19 @@ namespace UnityEngine
             PlayerPrefs.Load(file);
         }
 
+        /// <summary>The saved preferences, a line each.</summary>
+        public static IEnumerable<string> Preferences()
+        {
+            return PlayerPrefs.values.OrderBy(kv => kv.Key, StringComparer.Ordinal)
+                .Select(kv => kv.Key + " = " + System.Convert.ToString(kv.Value, CultureInfo.InvariantCulture) + " (" + kv.Value.GetType().Name + ")");
+        }
+
         /// <summary>Loads a scene at once, as the player does at start.</summary>
         public static void LoadScene(string name)
         {
             foreach (GameObject go in world.Where(g => g.transform.parent == null && !g.kept).ToList()) DestroyNow(go);
             Application.loadedLevelName = name;
+            scenesLoaded++;
             Report("scene " + name);
             Build(Scenes[name]);
         }
@@ -125,7 +133,7 @@ namespace UnityEngine
             {
                 FieldInfo f = t.GetField(field, BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 if (f == null) continue;
-                f.SetValue(target, value);
+                f.SetValue(target, f.FieldType.IsEnum && value is int ? Enum.ToObject(f.FieldType, value) : value);
                 return;
             }
             throw new MissingFieldException(target.GetType().Name, field);
@@ -197,26 +205,55 @@ namespace UnityEngine
                 if (mb.awoken && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "OnApplicationPause", paused);
         }
 
-        /// <summary>The active objects, those of the scene loaded last first when asked.</summary>
+        /// <summary>The objects, those of the scene loaded last (kept or not) first when asked.</summary>
         public static IEnumerable<GameObject> Objects(bool sceneFirst)
         {
             if (!sceneFirst) return world.ToList();
-            return world.Where(g => !g.transform.root.gameObject.kept).Concat(world.Where(g => g.transform.root.gameObject.kept)).ToList();
+            return world.OrderByDescending(g => g.scene).ToList();
         }
 
         // ---- what the engine types call ----
 
         static bool Live(MonoBehaviour mb) { return !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy; }
 
-        internal static void Register(GameObject go) { world.Add(go); }
+        internal static void Register(GameObject go)
+        {
+            go.scene = scenesLoaded;
+            world.Add(go);
+        }
 
         internal static void ComponentAdded(Component c)
         {
             var mb = c as MonoBehaviour;
             if (mb == null) return;
+            Serialize(mb, 0);
             behaviours.Add(mb);
             if (building > 0) pendingAwake.Add(mb);
             else if (mb.gameObject.activeInHierarchy) Awaken(mb);
+        }
+
+        /// <summary>
+        /// As Unity's serializer leaves them: serialized strings empty rather than null, arrays
+        /// and lists empty, and serializable classes made.
+        /// </summary>
+        static void Serialize(object target, int depth)
+        {
+            if (depth > 4) return;
+            for (Type t = target.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    if (f.GetValue(target) != null || f.IsInitOnly || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false))) continue;
+                    Type ft = f.FieldType;
+                    if (ft == typeof(string)) f.SetValue(target, "");
+                    else if (ft.IsArray) f.SetValue(target, Array.CreateInstance(ft.GetElementType(), 0));
+                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(target, Activator.CreateInstance(ft));
+                    else if (ft.IsClass && ft.IsSerializable && !typeof(Object).IsAssignableFrom(ft) && !typeof(Delegate).IsAssignableFrom(ft))
+                    {
+                        object made = Activator.CreateInstance(ft, true);
+                        Serialize(made, depth + 1);
+                        f.SetValue(target, made);
+                    }
+                }
         }
 
         static void AwakePending()

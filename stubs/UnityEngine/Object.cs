@@ -56,6 +56,7 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelfFlag = true, kept;
         internal bool isPrefab;
+        internal int scene;
         public string tag = "Untagged";
         public int layer;
 
