@@ -27,7 +27,7 @@ public class BarManager : MonoBehaviour{
 	void Start () {
 
 
-		tool_margin = PlayerPrefs.GetFloat("toolPos" , 0);
+		tool_margin = PlayerPrefs.GetInt("toolpos" , 0);
 
 
 		AdGo ();

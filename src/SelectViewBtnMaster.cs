@@ -1,8 +1,8 @@
 /*
  * Pages the stage select sideways: NextView and PrevView slide the Stage container 640 units left
  * or right with a 0.2 second tween. StageChangeCnt stays the page index between 0 and 4, and the
- * arrow in Direction for the end reached is hidden. SelectStageBtn loads the scene named by the
- * number followed by st.
+ * arrow in Direction for the end reached is hidden. SelectStageBtn loads the scene named by st
+ * followed by the number.
  */
 using UnityEngine;
 
@@ -24,7 +24,7 @@ public class SelectViewBtnMaster : MonoBehaviour
     }
 
     void SelectStageBtn(int stagenum){
-        Application.LoadLevel(stagenum+"st");
+        Application.LoadLevel("st"+stagenum);
     }
 
     //次のセレクトページに行くボタンを押したら左にスライドする

@@ -1,5 +1,5 @@
 /*
- * Holds a coroutine that waits one second and then loads the scene 1st; Start and Update are
+ * Holds a coroutine that waits one second and then loads the scene st1; Start and Update are
  * empty.
  */
 using UnityEngine;
@@ -20,7 +20,7 @@ public class StartBtn : MonoBehaviour {
 	IEnumerator StartGame()
 	{
 		yield return new WaitForSeconds(1);
-		Application.LoadLevel("1st");
+		Application.LoadLevel("st1");
 	}	
 	
 }

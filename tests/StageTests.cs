@@ -43,6 +43,29 @@ public class Stage1Tests : GameTest
     [Fact]
     public void SolvingTheBoxGivesTheKeyThatOpensTheDoorAndClearsTheStage()
     {
+        Solve();
+
+        Assert.Equal(1, PlayerPrefs.GetInt("StageNo1"));
+        Assert.Equal(1, PlayerPrefs.GetInt("MyScore"));
+        Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage1"));
+        Assert.True(Find("Joint").activeSelf);
+    }
+
+    [Theory]
+    [InlineData("btn_next", "st2")]
+    [InlineData("btn_retry", "st1")]
+    [InlineData("btn_select", "StageSelect")]
+    public void JointButtonsFadeToTheirScene(string button, string scene)
+    {
+        Solve();
+        Taps(button);
+        Engine.Run(2.5f);
+        Assert.Equal(scene, Application.loadedLevelName);
+    }
+
+    /// <summary>Opens the box, takes the key through its close-up, opens the door and clears.</summary>
+    static void Solve()
+    {
         Taps("BtnRight", "BoxSS");
         for (int i = 0; i < 5; i++) Taps("Btn1");
         for (int i = 0; i < 4; i++) Taps("Btn2");
@@ -70,10 +93,177 @@ public class Stage1Tests : GameTest
         Assert.False(Find("UseItem1").renderer.enabled);
         Engine.Run(1);
         Taps("ClearObj");
+    }
+}
 
-        Assert.Equal(1, PlayerPrefs.GetInt("StageNo1"));
-        Assert.Equal(1, PlayerPrefs.GetInt("MyScore"));
-        Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage1"));
-        Assert.True(Find("Joint").activeSelf);
+public class Stage1UiTests : GameTest
+{
+    public Stage1UiTests() { PlayStage(1); }
+
+    [Fact]
+    public void MenuOpensAndClosesAndTheTweetPopUpOpensAndCloses()
+    {
+        Taps("BtnMenu");
+        Assert.NotNull(Find("Menu"));
+        Taps("tweet_close_btn");
+        Assert.Null(Find("TweetpopUp"));
+        Taps("btn_twitter");
+        Assert.NotNull(Find("TweetpopUp"));
+        Taps("tweet_close_btn", "btn_close");
+        Assert.Null(Find("Menu"));
+        Assert.Null(Find("btn_close"));
+    }
+
+    [Fact]
+    public void UsaLeftPlaysItsAnimation()
+    {
+        Taps("BtnLeft", "UsaLeft");
+        Assert.True(Find("UsaLeft").GetComponent<Animation>().isPlaying);
+        Assert.False(Find("UsaRight").GetComponent<Animation>().isPlaying);
+    }
+
+    [Fact]
+    public void PopPlaysItsParticlesForASecond()
+    {
+        Taps("Pop");
+        Assert.True(Find("PopParticle").GetComponent<ParticleSystem>().isPlaying);
+        Assert.False(Find("Pop").collider.enabled);
+        Engine.Run(1);
+        Assert.False(Find("PopParticle").GetComponent<ParticleSystem>().isPlaying);
+        Assert.True(Find("Pop").collider.enabled);
+    }
+
+    [Fact]
+    public void HintButtonShowsTheHintViewAndItsCloseButtonHidesIt()
+    {
+        var hint = Find("webViewObjectMenu").GetComponent<WebViewObject>();
+        Assert.EndsWith("&stage=1", hint.Url);
+
+        Taps("BtnMenu", "btn_hint");
+        Assert.True(hint.Visible);
+        Taps("HintCloseBtn");
+        Assert.False(hint.Visible);
+    }
+
+}
+
+public class Stages2To5Tests : GameTest
+{
+    /// <summary>Picks up the key item, selects it, goes to the door room and opens the door.</summary>
+    static void OpenDoorWithKeyIn(string box, int roomsLeft)
+    {
+        Taps(box);
+        for (int i = 0; i < roomsLeft; i++) Taps("BtnLeft");
+        Taps("Door");
+    }
+
+    static void ClearStage(int n)
+    {
+        Assert.Equal("5_door_open", SpriteOf("Door"));
+        Engine.Run(1);
+        Taps("ClearObj");
+        Assert.Equal(n, PlayerPrefs.GetInt("StageNo" + n));
+    }
+
+    static void EnterCode(params int[] digits)
+    {
+        for (int i = 0; i < digits.Length; i++)
+            for (int k = 0; k < digits[i]; k++) Taps("UpBtn" + (i + 1));
+        Taps("OkBtn");
+    }
+
+    [Fact]
+    public void Stage2DartsBurstTheBalloonForTheKey()
+    {
+        PlayStage(2);
+        Taps("BtnRight", "Item1", "UseItem1", "BtnRight", "Balloon");
+        Assert.False(Find("Balloon").renderer.enabled);
+        Taps("Item2");
+        OpenDoorWithKeyIn("UseItem1", 3);
+        ClearStage(2);
+    }
+
+    [Fact]
+    public void Stage3ScrewsBoxAndShelf()
+    {
+        PlayStage(3);
+        Taps("Item2", "BtnRight", "BtnRight", "Box", "UseItem1", "BoxUpScrew1", "BoxUpScrew2", "BoxUp", "Item1");
+        Taps("UpscreenCloseBtn", "Shelf", "UseItem1", "ShelfHandleUp", "ShelfUp", "Item3");
+        Taps("UpscreenCloseBtn");
+        OpenDoorWithKeyIn("UseItem1", 3);
+        ClearStage(3);
+    }
+
+    [Fact]
+    public void Stage4BathAndKeypad862()
+    {
+        PlayStage(4);
+        Taps("BtnRight", "BtnRight", "Item1", "BtnRight", "UseItem1", "Bath");
+        Assert.NotNull(Find("BubbleRed"));
+        Taps("BubbleRed");
+        Assert.Equal("st4_bubble_red_break", SpriteOf("BubbleRed"));
+        Taps("BtnRight", "TenkeySS");
+        EnterCode(8, 6, 2);
+        Assert.Equal("tenkey_check_lamp_open", SpriteOf("OpenLamp"));
+        Taps("UpscreenCloseBtn", "Door");
+        ClearStage(4);
+    }
+
+    [Fact]
+    public void Stage5ColourPatternBoxAndKeypad7291()
+    {
+        PlayStage(5);
+        Taps("BtnRight", "BoxTenkeySS");
+        foreach (var press in new[] { ("BoxDownBtn1", 4), ("BoxDownBtn2", 3), ("BoxDownBtn3", 1), ("BoxUpBtn2", 3), ("BoxUpBtn3", 2) })
+            for (int k = 0; k < press.Item2; k++) Taps(press.Item1);
+        Taps("BoxOkBtn");
+        Assert.NotNull(Find("ShelfOpen"));
+        Taps("UpscreenCloseBtn", "BtnLeft", "BtnLeft", "TenkeySS");
+        EnterCode(7, 2, 9, 1);
+        Taps("UpscreenCloseBtn", "Door");
+        ClearStage(5);
+    }
+
+    [Theory]
+    [InlineData(4)]
+    [InlineData(5)]
+    public void AWrongCodeLightsTheErrorLampAndOkWorksAgainASecondLater(int stage)
+    {
+        PlayStage(stage);
+        Taps("BtnLeft", "TenkeySS");
+        EnterCode(1);
+        Assert.Equal("tenkey_check_lamp_error", SpriteOf("ErrorLamp"));
+        Assert.Equal("serifu_st1_box_error_up", SpriteOf("CalvadexSerifu"));
+        Assert.False(Find("OkBtn").collider.enabled);
+        Engine.Run(0.6f);
+        Assert.True(Find("OkBtn").collider.enabled);
+        Assert.Equal("tenkey_check_lamp_off", SpriteOf("ErrorLamp"));
+        Taps("Door");
+        Assert.NotEqual("5_door_open", SpriteOf("Door"));
+    }
+}
+
+public class StageMessageTests : ServerTest
+{
+    public StageMessageTests() { PlayStage(1); }
+
+    [Theory]
+    [InlineData("HomeBtnGo", "Title")]
+    [InlineData("SelectBtnGo", "StageSelect")]
+    public void MenuBtnLoadsItsSceneASecondLater(string method, string scene)
+    {
+        Taps("BtnMenu");
+        Player.Send("MenuBtn", method);
+        Assert.Equal("st1", Application.loadedLevelName);
+        Engine.Run(0.6f);
+        Assert.Equal(scene, Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void StageMoveRemovesThatStageManager()
+    {
+        Player.Send("StageManager", "StageMove", "select");
+        Assert.NotNull(Find("StageManager"));
+        Assert.Null(Find("StageManager").GetComponent<StageManager>());
     }
 }

@@ -10,6 +10,7 @@ static class Program
     {
         Console.OutputEncoding = new System.Text.UTF8Encoding(false);
         Engine.Reset();
+        UnityEngine.Random.seed = Environment.TickCount;
         Engine.Print = Console.WriteLine;
         Engine.UsePrefsFile(Environment.GetEnvironmentVariable("PLAYER_PREFS") ?? "player-prefs.txt");
         Player.Start(args.Length > 0 ? args[0] : "Title");

@@ -343,7 +343,7 @@ namespace UnityEngine
                 Call(mb, "OnDestroy");
             }
             c.destroyed = true;
-            if (mb == null) return;
+            if ((object)mb == null) return;
             behaviours.Remove(mb);
             pendingAwake.Remove(mb);
             StopCoroutines(mb, null);

@@ -80,8 +80,8 @@ class Stage
 
         GameObject joint = Kit.Obj("Joint", 320, 480, -40);
         Kit.Area("JointBg", 320, 480, 640, 960, -40, joint);
-        Kit.Sprite("JointNum", "", 320, 700, -41, joint);
-        Kit.Button("btn_next", "btn_next", 320, 520, -41, joint);
+        Kit.Sprite("JointNum", "", 320, 780, -41, joint);
+        Kit.Button("btn_next", "btn_next", 320, 660, -41, joint);
         Kit.Button("btn_retry", "btn_retry", 200, 360, -41, joint);
         Kit.Button("btn_select", "btn_select", 440, 360, -41, joint);
         Kit.Obj("HowToPlay", 320, 480, -5);
