@@ -117,7 +117,7 @@ public class ManagerSt12 : MonoBehaviour
 			}else if(StickUpSetObj[2].renderer.enabled == true && PanelStickCnt[0] != 1 &&
 			         PanelStickCnt[1] != 1 && PanelStickCnt[2] != 1 &&
 			         PanelStickCnt[3] != 1){
-				CM.CharaSerifuChage("st12_stick_up");
+				CM.CharaSerifuChage("serifu_st12_stick_up");
 			}else if(StickUpSetObj[2].renderer.enabled == true && PanelStickCnt[0] == 1 &&
 			         PanelStickCnt[1] == 1 && PanelStickCnt[2] == 1 &&
 			         PanelStickCnt[3] == 1){

@@ -1,0 +1,124 @@
+using UnityEngine;
+using Xunit;
+
+public class Stages6to10Tests : GameTest
+{
+    /// <summary>Turns each keypad digit up to the code's digit, then presses OK.</summary>
+    static void Code(params int[] digits)
+    {
+        for (int i = 0; i < digits.Length; i++)
+            for (int k = 0; k < digits[i]; k++) Taps("UpBtn" + (i + 1));
+        Taps("OkBtn");
+    }
+
+    /// <summary>Taps the door, waits for it to open, taps ClearObj and checks the stage's save.</summary>
+    static void ClearThrough(int stage)
+    {
+        Taps("Door");
+        Assert.Equal("5_door_open", SpriteOf("Door"));
+        Engine.Run(1);
+        Taps("ClearObj");
+        Assert.Equal(stage, PlayerPrefs.GetInt("StageNo" + stage));
+    }
+
+    [Fact]
+    public void Stage6BrushMemoPhoneAndKeypadOpenTheDoor()
+    {
+        PlayStage(6);
+        Taps("Item1", "BtnRight", "BtnRight", "UseItem1", "Dirt");
+        Engine.Run(2);
+        Taps("Item2");
+        Assert.Equal("st6_memo_up", SpriteOf("UseItem1"));
+
+        Taps("BtnLeft", "Phone1", "TelBtn7", "TelBtn1", "TelBtn2", "TelBtn5", "TelOkBtn");
+        Assert.True(Find("SoundLeft").GetComponent<Animation>().isPlaying);
+        Assert.False(Find("Phone1").collider.enabled);
+
+        Taps("UpscreenCloseBtn", "BtnLeft", "BtnLeft", "TenkeySS");
+        Code(6, 1, 0, 8);
+        Assert.Equal("tenkey_check_lamp_open", SpriteOf("OpenLamp"));
+        Taps("UpscreenCloseBtn");
+        ClearThrough(6);
+    }
+
+    [Fact]
+    public void Stage6WrongPhoneNumberClearsTheDisplay()
+    {
+        PlayStage(6);
+        Taps("BtnRight", "Phone1", "TelBtn1", "TelBtn2", "TelBtn3", "TelBtn4");
+        Assert.Equal(4, Find("TelDisplay").transform.childCount);
+        Taps("TelOkBtn");
+        Assert.Equal(0, Find("TelDisplay").transform.childCount);
+        Assert.Equal("serifu_st1_box_error_up", SpriteOf("CalvadexSerifu"));
+        Assert.Null(Find("SoundLeft"));
+    }
+
+    [Fact]
+    public void Stage7KeypadOpensTheDoor()
+    {
+        PlayStage(7);
+        Taps("BtnLeft", "TenkeySS");
+        Code(2, 4, 2);
+        Assert.Null(Find("DoorText"));
+        Taps("UpscreenCloseBtn");
+        ClearThrough(7);
+    }
+
+    [Fact]
+    public void Stage8TiltsBatteryClockAndKeypadOpenTheDoor()
+    {
+        PlayStage(8);
+        Taps("BtnRight", "TvTap");
+        for (int i = 0; i < 5; i++)
+        {
+            Player.Tilt(1);
+            Player.Tilt(-1);
+        }
+        Taps("Item1", "BtnRight", "Clock", "ClockUp1", "UseItem1", "ClockUpBattery", "ClockUp2");
+        Assert.True(Find("ClockStickLong").GetComponent<Animation>().isPlaying);
+        Assert.False(Find("UseItem1").renderer.enabled);
+
+        Taps("UpscreenCloseBtn", "BtnRight", "BtnRight", "TenkeySS");
+        Code(1, 1, 2, 5);
+        Taps("UpscreenCloseBtn");
+        ClearThrough(8);
+    }
+
+    [Fact]
+    public void Stage9BalloonHeightsDropTheKeyThatOpensTheDoor()
+    {
+        PlayStage(9);
+        Taps("BtnRight", "BtnRight", "Balloon1", "Balloon2", "Balloon2", "Balloon2", "Balloon4", "Balloon4");
+        Engine.Run(2);
+        Assert.Equal("st2_balloon_break", SpriteOf("Balloon3"));
+        Taps("Item1", "BtnRight", "BtnRight", "UseItem1");
+        ClearThrough(9);
+    }
+
+    [Fact]
+    public void Stage10LeftRightCodesAndThePhoneOpenTheDoor()
+    {
+        PlayStage(10);
+        Taps("BtnRight", "Tenkey1", "LeftBtn1", "RightBtn1", "RightBtn1", "LeftBtn1", "UpscreenCloseBtn", "Item1");
+        Taps("BtnLeft", "UseItem1", "Phone1");
+        Assert.True(Find("Phone2").activeSelf);
+        Assert.True(Find("SoundRight").GetComponent<Animation>().isPlaying);
+
+        Taps("BtnRight", "BtnRight", "Tenkey2", "RightBtn2", "LeftBtn2", "LeftBtn2", "RightBtn2", "RightBtn2", "LeftBtn2");
+        Assert.Equal("tenkey_check_lamp_open", SpriteOf("OpenLamp2"));
+        Taps("UpscreenCloseBtn", "Item2", "BtnRight", "BtnRight", "UseItem1");
+        ClearThrough(10);
+    }
+
+    [Fact]
+    public void Stage10WrongSequenceResetsTheKeypad()
+    {
+        PlayStage(10);
+        Taps("BtnRight", "Tenkey1", "LeftBtn1", "LeftBtn1", "LeftBtn1", "LeftBtn1");
+        Assert.Equal("tenkey_check_lamp_error", SpriteOf("ErrorLamp1"));
+        Engine.Run(1);
+        Taps("LeftBtn1", "RightBtn1", "RightBtn1", "LeftBtn1");
+        Assert.Equal("tenkey_check_lamp_open", SpriteOf("OpenLamp1"));
+        Assert.True(Find("ShelfOpen1").activeSelf);
+    }
+}
