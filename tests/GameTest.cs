@@ -66,4 +66,30 @@ public abstract class GameTest : IDisposable
     {
         foreach (string name in names) Assert.True(Player.Tap(name), "no " + name + " on screen");
     }
+
+    protected static void Press(string name, int times)
+    {
+        for (int i = 0; i < times; i++) Taps(name);
+    }
+
+    /// <summary>Turns each digit of the open keypad (ten values from first) the short way to the code, then OK.</summary>
+    protected static void EnterCode(int first, params int[] code)
+    {
+        for (int i = 0; i < code.Length; i++)
+        {
+            int up = (code[i] - first + 10) % 10;
+            Press((up <= 5 ? "UpBtn" : "DownBtn") + (i + 1), Math.Min(up, 10 - up));
+        }
+        Taps("OkBtn");
+    }
+
+    /// <summary>In the door room, taps the door, waits for it to open, taps ClearObj and checks the save.</summary>
+    protected static void OpenTheDoorAndClear(int stage)
+    {
+        Taps("Door");
+        Assert.Equal("5_door_open", SpriteOf("Door"));
+        Engine.Run(1);
+        Taps("ClearObj");
+        Assert.Equal(stage, PlayerPrefs.GetInt("StageNo" + stage));
+    }
 }

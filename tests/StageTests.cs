@@ -45,7 +45,6 @@ public class Stage1Tests : GameTest
     {
         Solve();
 
-        Assert.Equal(1, PlayerPrefs.GetInt("StageNo1"));
         Assert.Equal(1, PlayerPrefs.GetInt("MyScore"));
         Assert.Equal("Clear", PlayerPrefs.GetString("ClearStage1"));
         Assert.True(Find("Joint").activeSelf);
@@ -67,10 +66,10 @@ public class Stage1Tests : GameTest
     static void Solve()
     {
         Taps("BtnRight", "BoxSS");
-        for (int i = 0; i < 5; i++) Taps("Btn1");
-        for (int i = 0; i < 4; i++) Taps("Btn2");
+        Press("Btn1", 5);
+        Press("Btn2", 4);
         Assert.False(Find("BoxUp").collider.enabled);
-        for (int i = 0; i < 3; i++) Taps("Btn3");
+        Press("Btn3", 3);
         Assert.Equal("st1_check_lamp_on", SpriteOf("Lamp3"));
         Taps("BoxUp");
         Assert.Equal("st1_box_open_up", SpriteOf("BoxUp"));
@@ -88,11 +87,9 @@ public class Stage1Tests : GameTest
         Taps("UpscreenCloseBtn", "UseItem1", "UseItem1");
         Assert.Equal("item_box_on", SpriteOf("UseItemBox1"));
 
-        Taps("BtnLeft", "BtnLeft", "Door");
-        Assert.Equal("5_door_open", SpriteOf("Door"));
+        Taps("BtnLeft", "BtnLeft");
+        OpenTheDoorAndClear(1);
         Assert.False(Find("UseItem1").renderer.enabled);
-        Engine.Run(1);
-        Taps("ClearObj");
     }
 }
 
@@ -149,27 +146,11 @@ public class Stage1UiTests : GameTest
 
 public class Stages2To5Tests : GameTest
 {
-    /// <summary>Picks up the key item, selects it, goes to the door room and opens the door.</summary>
-    static void OpenDoorWithKeyIn(string box, int roomsLeft)
+    /// <summary>Selects the key in that box and goes to the door room.</summary>
+    static void CarryKeyToTheDoor(string box, int roomsLeft)
     {
         Taps(box);
-        for (int i = 0; i < roomsLeft; i++) Taps("BtnLeft");
-        Taps("Door");
-    }
-
-    static void ClearStage(int n)
-    {
-        Assert.Equal("5_door_open", SpriteOf("Door"));
-        Engine.Run(1);
-        Taps("ClearObj");
-        Assert.Equal(n, PlayerPrefs.GetInt("StageNo" + n));
-    }
-
-    static void EnterCode(params int[] digits)
-    {
-        for (int i = 0; i < digits.Length; i++)
-            for (int k = 0; k < digits[i]; k++) Taps("UpBtn" + (i + 1));
-        Taps("OkBtn");
+        Press("BtnLeft", roomsLeft);
     }
 
     [Fact]
@@ -179,8 +160,8 @@ public class Stages2To5Tests : GameTest
         Taps("BtnRight", "Item1", "UseItem1", "BtnRight", "Balloon");
         Assert.False(Find("Balloon").renderer.enabled);
         Taps("Item2");
-        OpenDoorWithKeyIn("UseItem1", 3);
-        ClearStage(2);
+        CarryKeyToTheDoor("UseItem1", 3);
+        OpenTheDoorAndClear(2);
     }
 
     [Fact]
@@ -190,8 +171,8 @@ public class Stages2To5Tests : GameTest
         Taps("Item2", "BtnRight", "BtnRight", "Box", "UseItem1", "BoxUpScrew1", "BoxUpScrew2", "BoxUp", "Item1");
         Taps("UpscreenCloseBtn", "Shelf", "UseItem1", "ShelfHandleUp", "ShelfUp", "Item3");
         Taps("UpscreenCloseBtn");
-        OpenDoorWithKeyIn("UseItem1", 3);
-        ClearStage(3);
+        CarryKeyToTheDoor("UseItem1", 3);
+        OpenTheDoorAndClear(3);
     }
 
     [Fact]
@@ -203,10 +184,10 @@ public class Stages2To5Tests : GameTest
         Taps("BubbleRed");
         Assert.Equal("st4_bubble_red_break", SpriteOf("BubbleRed"));
         Taps("BtnRight", "TenkeySS");
-        EnterCode(8, 6, 2);
+        EnterCode(0, 8, 6, 2);
         Assert.Equal("tenkey_check_lamp_open", SpriteOf("OpenLamp"));
-        Taps("UpscreenCloseBtn", "Door");
-        ClearStage(4);
+        Taps("UpscreenCloseBtn");
+        OpenTheDoorAndClear(4);
     }
 
     [Fact]
@@ -215,13 +196,13 @@ public class Stages2To5Tests : GameTest
         PlayStage(5);
         Taps("BtnRight", "BoxTenkeySS");
         foreach (var press in new[] { ("BoxDownBtn1", 4), ("BoxDownBtn2", 3), ("BoxDownBtn3", 1), ("BoxUpBtn2", 3), ("BoxUpBtn3", 2) })
-            for (int k = 0; k < press.Item2; k++) Taps(press.Item1);
+            Press(press.Item1, press.Item2);
         Taps("BoxOkBtn");
         Assert.NotNull(Find("ShelfOpen"));
         Taps("UpscreenCloseBtn", "BtnLeft", "BtnLeft", "TenkeySS");
-        EnterCode(7, 2, 9, 1);
-        Taps("UpscreenCloseBtn", "Door");
-        ClearStage(5);
+        EnterCode(0, 7, 2, 9, 1);
+        Taps("UpscreenCloseBtn");
+        OpenTheDoorAndClear(5);
     }
 
     [Theory]
@@ -231,7 +212,7 @@ public class Stages2To5Tests : GameTest
     {
         PlayStage(stage);
         Taps("BtnLeft", "TenkeySS");
-        EnterCode(1);
+        EnterCode(0, 1);
         Assert.Equal("tenkey_check_lamp_error", SpriteOf("ErrorLamp"));
         Assert.Equal("serifu_st1_box_error_up", SpriteOf("CalvadexSerifu"));
         Assert.False(Find("OkBtn").collider.enabled);

@@ -22,6 +22,7 @@ public class Stages11to15Tests : GameTest
 
         Taps("UpscreenCloseBtn", "BtnLeft", "BtnLeft", "TenkeySS");
         EnterCode(1, 7, 10, 4, 2);
+        Assert.Equal("tenkey_check_lamp_open", SpriteOf("OpenLamp"));
         Assert.Equal("st11_f_10", SpriteOf("Num2"));
         Taps("UpscreenCloseBtn");
         OpenTheDoorAndClear(11);
@@ -45,6 +46,7 @@ public class Stages11to15Tests : GameTest
 
         Taps("UpscreenCloseBtn", "BtnLeft", "BtnLeft", "TenkeySS");
         EnterCode(0, 2, 9, 3, 7);
+        Assert.Equal("tenkey_check_lamp_open", SpriteOf("OpenLamp"));
         Taps("UpscreenCloseBtn");
         OpenTheDoorAndClear(12);
     }
@@ -66,6 +68,7 @@ public class Stages11to15Tests : GameTest
         PlayStage(14);
         Taps("BtnLeft", "TenkeySS");
         EnterCode(1, 9, 6, 4, 10, 7);
+        Assert.Equal("tenkey_check_lamp_open", SpriteOf("OpenLamp"));
         Engine.Run(0.5f);
         Transform box = Find("Gimmic").transform.Cast<Transform>().Single(t => t.name == "Box");
         Assert.Equal(new Vector2(320, 480), (Vector2)box.position);
@@ -96,36 +99,9 @@ public class Stages11to15Tests : GameTest
         Assert.Equal("st15_book_2", SpriteOf("Book3"));
     }
 
-    static void Press(string name, int times)
-    {
-        for (int i = 0; i < times; i++) Taps(name);
-    }
-
     /// <summary>Taps button1, button2, … each from the value first up to its value in the code.</summary>
     static void Turn(string button, int first, params int[] code)
     {
         for (int i = 0; i < code.Length; i++) Press(button + (i + 1), code[i] - first);
-    }
-
-    /// <summary>Turns each digit of the open keypad (ten values from first) the short way to the code, then OK.</summary>
-    static void EnterCode(int first, params int[] code)
-    {
-        for (int i = 0; i < code.Length; i++)
-        {
-            int up = (code[i] - first + 10) % 10;
-            Press((up <= 5 ? "UpBtn" : "DownBtn") + (i + 1), Math.Min(up, 10 - up));
-        }
-        Taps("OkBtn");
-        Assert.Equal("tenkey_check_lamp_open", SpriteOf("OpenLamp"));
-    }
-
-    /// <summary>In the door room, taps the door, waits for it to open and taps ClearObj.</summary>
-    static void OpenTheDoorAndClear(int stage)
-    {
-        Taps("Door");
-        Assert.Equal("5_door_open", SpriteOf("Door"));
-        Engine.Run(1);
-        Taps("ClearObj");
-        Assert.Equal(stage, PlayerPrefs.GetInt("StageNo" + stage));
     }
 }

@@ -1,27 +1,15 @@
-using System;
 using UnityEngine;
 using Xunit;
 
 public class Stages16to20Tests : GameTest
 {
-    /// <summary>Opens the keypad by the door, turns each digit up (down when negative) that many times, presses OK and goes back.</summary>
-    static void EnterCode(params int[] turns)
+    /// <summary>Opens the keypad by the door, enters the code, checks it opened and goes back.</summary>
+    static void Keypad(int first, params int[] code)
     {
         Taps("TenkeySS");
-        for (int i = 0; i < turns.Length; i++)
-            for (int k = 0; k < Math.Abs(turns[i]); k++) Taps((turns[i] > 0 ? "UpBtn" : "DownBtn") + (i + 1));
-        Taps("OkBtn");
+        EnterCode(first, code);
         Assert.Equal("tenkey_check_lamp_open", SpriteOf("OpenLamp"));
         Taps("UpscreenCloseBtn");
-    }
-
-    static void OpenTheDoorAndClear(int n)
-    {
-        Taps("Door");
-        Assert.Equal("5_door_open", SpriteOf("Door"));
-        Engine.Run(1);
-        Taps("ClearObj");
-        Assert.Equal(n, PlayerPrefs.GetInt("StageNo" + n));
     }
 
     [Fact]
@@ -29,7 +17,7 @@ public class Stages16to20Tests : GameTest
     {
         PlayStage(16);
         Taps("BtnLeft");
-        EnterCode(0, -3, 4, 1, 2);
+        Keypad(1, 1, 8, 5, 2, 3);
         Assert.Equal("st14_f_8", SpriteOf("Num2"));
         OpenTheDoorAndClear(16);
     }
@@ -48,7 +36,7 @@ public class Stages16to20Tests : GameTest
         Taps("Item1");
         Assert.Equal("st17_memo_up", SpriteOf("UseItem1"));
         Taps("BtnRight");
-        EnterCode(1, -2);
+        Keypad(0, 1, 8);
         OpenTheDoorAndClear(17);
     }
 
@@ -62,7 +50,7 @@ public class Stages16to20Tests : GameTest
         Assert.Equal("st18_flower_r_2", SpriteOf("FlowerRight"));
         Assert.Equal("st18_hint_memo_up", SpriteOf("UseItem1"));
         Taps("BtnRight", "BtnRight");
-        EnterCode(4, 5, 2, -1);
+        Keypad(1, 5, 6, 3, 10);
         Assert.Equal("st18_tenkey_f_10", SpriteOf("Num4"));
         OpenTheDoorAndClear(18);
     }
@@ -72,7 +60,7 @@ public class Stages16to20Tests : GameTest
     {
         PlayStage(19);
         Taps("BtnLeft");
-        EnterCode(3, 0, 0, 2);
+        Keypad(0, 3, 0, 0, 2);
         OpenTheDoorAndClear(19);
     }
 

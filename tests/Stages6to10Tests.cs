@@ -3,24 +3,6 @@ using Xunit;
 
 public class Stages6to10Tests : GameTest
 {
-    /// <summary>Turns each keypad digit up to the code's digit, then presses OK.</summary>
-    static void Code(params int[] digits)
-    {
-        for (int i = 0; i < digits.Length; i++)
-            for (int k = 0; k < digits[i]; k++) Taps("UpBtn" + (i + 1));
-        Taps("OkBtn");
-    }
-
-    /// <summary>Taps the door, waits for it to open, taps ClearObj and checks the stage's save.</summary>
-    static void ClearThrough(int stage)
-    {
-        Taps("Door");
-        Assert.Equal("5_door_open", SpriteOf("Door"));
-        Engine.Run(1);
-        Taps("ClearObj");
-        Assert.Equal(stage, PlayerPrefs.GetInt("StageNo" + stage));
-    }
-
     [Fact]
     public void Stage6BrushMemoPhoneAndKeypadOpenTheDoor()
     {
@@ -35,10 +17,10 @@ public class Stages6to10Tests : GameTest
         Assert.False(Find("Phone1").collider.enabled);
 
         Taps("UpscreenCloseBtn", "BtnLeft", "BtnLeft", "TenkeySS");
-        Code(6, 1, 0, 8);
+        EnterCode(0, 6, 1, 0, 8);
         Assert.Equal("tenkey_check_lamp_open", SpriteOf("OpenLamp"));
         Taps("UpscreenCloseBtn");
-        ClearThrough(6);
+        OpenTheDoorAndClear(6);
     }
 
     [Fact]
@@ -58,10 +40,10 @@ public class Stages6to10Tests : GameTest
     {
         PlayStage(7);
         Taps("BtnLeft", "TenkeySS");
-        Code(2, 4, 2);
+        EnterCode(0, 2, 4, 2);
         Assert.Null(Find("DoorText"));
         Taps("UpscreenCloseBtn");
-        ClearThrough(7);
+        OpenTheDoorAndClear(7);
     }
 
     [Fact]
@@ -79,9 +61,9 @@ public class Stages6to10Tests : GameTest
         Assert.False(Find("UseItem1").renderer.enabled);
 
         Taps("UpscreenCloseBtn", "BtnRight", "BtnRight", "TenkeySS");
-        Code(1, 1, 2, 5);
+        EnterCode(0, 1, 1, 2, 5);
         Taps("UpscreenCloseBtn");
-        ClearThrough(8);
+        OpenTheDoorAndClear(8);
     }
 
     [Fact]
@@ -92,7 +74,7 @@ public class Stages6to10Tests : GameTest
         Engine.Run(2);
         Assert.Equal("st2_balloon_break", SpriteOf("Balloon3"));
         Taps("Item1", "BtnRight", "BtnRight", "UseItem1");
-        ClearThrough(9);
+        OpenTheDoorAndClear(9);
     }
 
     [Fact]
@@ -107,7 +89,7 @@ public class Stages6to10Tests : GameTest
         Taps("BtnRight", "BtnRight", "Tenkey2", "RightBtn2", "LeftBtn2", "LeftBtn2", "RightBtn2", "RightBtn2", "LeftBtn2");
         Assert.Equal("tenkey_check_lamp_open", SpriteOf("OpenLamp2"));
         Taps("UpscreenCloseBtn", "Item2", "BtnRight", "BtnRight", "UseItem1");
-        ClearThrough(10);
+        OpenTheDoorAndClear(10);
     }
 
     [Fact]
