@@ -36,8 +36,8 @@ public static class Player
     public static void Touch(float x, float y)
     {
         var at = new Vector2(x, y);
-        Engine.Frame(new Touch { position = at, phase = TouchPhase.Began, tapCount = 1 });
-        Engine.Frame(new Touch { position = at, phase = TouchPhase.Ended, tapCount = 1 });
+        Engine.Frame(new Touch { position = at, phase = TouchPhase.Began });
+        Engine.Frame(new Touch { position = at, phase = TouchPhase.Ended });
         Engine.Run(Moment);
     }
 

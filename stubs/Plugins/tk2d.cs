@@ -32,8 +32,6 @@ public class tk2dBaseSprite : MonoBehaviour
         spriteId = id;
     }
 
-    public void SetSprite(int newSpriteId) { spriteId = newSpriteId; }
-
     public tk2dSpriteDefinition GetCurrentSpriteDef()
     {
         return new tk2dSpriteDefinition { name = collection[spriteId] };

@@ -15,7 +15,7 @@ namespace UnityEngine
         public static int AttachCurrentThread() { return 0; }
     }
 
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         internal readonly string className;
         internal readonly Dictionary<string, object> fields = new Dictionary<string, object>();
@@ -33,11 +33,9 @@ namespace UnityEngine
             object v;
             return fields.TryGetValue(fieldName, out v) ? Cast<T>(v) : default(T);
         }
-        public void Set<T>(string fieldName, T value) { fields[fieldName] = value; }
         public void CallStatic(string methodName, params object[] args) { AndroidDevice.CallStatic(className, methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { return Cast<T>(AndroidDevice.CallStatic(className, methodName, args)); }
         public T GetStatic<T>(string fieldName) { return Cast<T>(AndroidDevice.GetStatic(className, fieldName)); }
-        public void Dispose() { }
 
         internal static T Cast<T>(object v)
         {

@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public int sortingOrder;
-        public Material material = new Material();
         /// <summary>Centred on the object, sized from what it draws times its scale.</summary>
         public Bounds bounds { get { return new Bounds(transform.position, Engine.DrawnSize(gameObject)); } }
     }
@@ -59,10 +58,8 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
-        public bool playAutomatically = true;
         public bool isPlaying { get; private set; }
         public bool Play() { isPlaying = true; Engine.Report("animation " + name + " plays"); return true; }
-        public bool Play(string animation) { return Play(); }
         public void Stop() { isPlaying = false; }
     }
 

@@ -374,7 +374,7 @@ namespace UnityEngine
             building++;
             var copy = new GameObject(parent == null ? source.name + "(Clone)" : source.name)
             {
-                tag = source.tag, layer = source.layer, activeSelfFlag = source.activeSelfFlag
+                tag = source.tag, activeSelfFlag = source.activeSelfFlag
             };
             Transform t = copy.transform, s = source.transform;
             t.localPosition = s.localPosition; t.localScale = s.localScale; t.rotation = s.rotation;

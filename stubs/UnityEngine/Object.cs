@@ -58,7 +58,6 @@ namespace UnityEngine
         internal bool isPrefab;
         internal int scene;
         public string tag = "Untagged";
-        public int layer;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name)
@@ -79,9 +78,7 @@ namespace UnityEngine
         public Collider collider { get { return GetComponent<Collider>(); } }
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
         public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-        public Animation animation { get { return GetComponent<Animation>(); } }
         public GUIText guiText { get { return GetComponent<GUIText>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public Component GetComponent(Type type)
@@ -129,11 +126,8 @@ namespace UnityEngine
         public Collider collider { get { return owner.collider; } }
         public Rigidbody rigidbody { get { return owner.rigidbody; } }
         public ParticleSystem particleSystem { get { return owner.particleSystem; } }
-        public Animation animation { get { return owner.animation; } }
         public GUIText guiText { get { return owner.guiText; } }
-        public Camera camera { get { return owner.camera; } }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public void SendMessage(string methodName) { owner.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
 
@@ -178,9 +172,7 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, routine, methodName);
         }
         public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
         public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class Transform : Component, IEnumerable
@@ -196,9 +188,7 @@ namespace UnityEngine
             get { return parentTransform == null ? localPosition : parentTransform.position + localPosition; }
             set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
         }
-        public Quaternion localRotation { get { return rotation; } set { rotation = value; } }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return eulerAngles; } set { eulerAngles = value; } }
         /// <summary>The scale in the world: the product of the local scales up the hierarchy.</summary>
         public Vector3 lossyScale
         {
@@ -220,16 +210,6 @@ namespace UnityEngine
         public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public Transform Find(string path)
-        {
-            Transform t = this;
-            foreach (string part in path.Split('/'))
-            {
-                t = t.children.FirstOrDefault(c => c.name == part);
-                if (t == null) return null;
-            }
-            return t;
-        }
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
     }
 

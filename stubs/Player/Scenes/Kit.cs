@@ -52,8 +52,6 @@ static class Kit
 
     public static T Get<T>(this GameObject go) { return go.GetComponent<T>(); }
 
-    public static T[] All<T>(params GameObject[] objects) { return objects.Select(o => o.GetComponent<T>()).ToArray(); }
-
     public static void Hide(this Component c) { c.gameObject.SetActive(false); }
 
     public static void Hide(this GameObject go) { go.SetActive(false); }
