@@ -432,11 +432,11 @@ namespace UnityEngine
         {
             MethodInfo m = FindMethod(mb.GetType(), name);
             if (m == null) return false;
-            Invoke(mb, m, args.Length > 0, args.Length > 0 ? args[0] : null);
+            Invoke(mb, m, args.Length > 0 ? args[0] : null);
             return true;
         }
 
-        static void Invoke(MonoBehaviour mb, MethodInfo m, bool hasValue, object value)
+        static void Invoke(MonoBehaviour mb, MethodInfo m, object value)
         {
             try
             {
@@ -455,7 +455,7 @@ namespace UnityEngine
             Report(e.GetType().Name + ": " + e.Message + (string.IsNullOrEmpty(where) ? "" : " (" + where + ")"));
         }
 
-        internal static void SendMessage(GameObject go, string name, object value, bool hasValue)
+        internal static void SendMessage(GameObject go, string name, object value)
         {
             if (!go.activeInHierarchy) return;
             bool received = false;
@@ -464,7 +464,7 @@ namespace UnityEngine
                 MethodInfo m = FindMethod(mb.GetType(), name);
                 if (m == null) continue;
                 received = true;
-                Invoke(mb, m, hasValue, value);
+                Invoke(mb, m, value);
             }
             if (!received) Debug.LogError("SendMessage " + name + " has no receiver!");
         }

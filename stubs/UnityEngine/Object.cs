@@ -109,8 +109,8 @@ namespace UnityEngine
             if (before != activeInHierarchy) Engine.ActivationChanged(this, !before);
         }
 
-        public void SendMessage(string methodName) { Engine.SendMessage(this, methodName, null, false); }
-        public void SendMessage(string methodName, object value) { Engine.SendMessage(this, methodName, value, true); }
+        public void SendMessage(string methodName) { Engine.SendMessage(this, methodName, null); }
+        public void SendMessage(string methodName, object value) { Engine.SendMessage(this, methodName, value); }
 
         public static GameObject Find(string name) { return Engine.Find(name); }
     }
