@@ -21,7 +21,7 @@ static partial class Stages
             "ScaleOpenLampSprite", s.Sprite("ScaleOpenLamp", "tenkey_check_lamp_off", bed, -200, -240),
             "ScaleErrorLampSprite", s.Sprite("ScaleErrorLamp", "tenkey_check_lamp_off", bed, 200, -240),
             "UsaSleepTextAnime", talk.Add<Animation>())
-            .With(Keypad(s, 4, "st11_f_"));
+            .With(Keypad(s, 4, "st11_f_1"));
     }
 
     /// <summary>The shark in the bath hides the stick that turns the panels 3-2-2-1; the keypad by the door takes 2-9-3-7.</summary>
@@ -65,7 +65,7 @@ static partial class Stages
         var (boxSS, box) = Spot(s, s.Rooms[4], "Box", "st14_box", 200, 150);
         boxSS.collider.enabled = false;
         s.Item(1, "st1_key_up", box, 0, -150);
-        s.Manager<ManagerSt14>().With("BoxSSObj", boxSS).With(Keypad(s, 5, "st14_f_"));
+        s.Manager<ManagerSt14>().With("BoxSSObj", boxSS).With(Keypad(s, 5, "st14_f_1"));
     }
 
     /// <summary>The books on both shelves of the child's room, swapped into order, show the key to the door.</summary>
@@ -93,13 +93,5 @@ static partial class Stages
     static tk2dSprite[] Row(int n, Func<int, float, tk2dSprite> make)
     {
         return Enumerable.Range(1, n).Select(i => make(i, 150 * (i - 1) - 75 * (n - 1))).ToArray();
-    }
-
-    /// <summary>The keypad by the door with its digits showing art + 1 … art + 10, starting at 1.</summary>
-    static object[] Keypad(Stage s, int digits, string art)
-    {
-        object[] fields = Keypad(s, digits);
-        foreach (tk2dSprite num in (tk2dSprite[])fields[Array.IndexOf(fields, "NumSprite") + 1]) num.SetSprite(art + 1);
-        return fields;
     }
 }

@@ -1,5 +1,4 @@
 // Part of the Unity player stand-in: the objects of stages 16 to 20, and their managers wired.
-using System;
 using System.Linq;
 using UnityEngine;
 
@@ -9,7 +8,7 @@ static partial class Stages
     static void St16(Stage s)
     {
         s.Thing(s.Rooms[0], "Clock", "st16_clock", 100, 200);
-        s.Manager<ManagerSt16>().With(NumberedKeypad(s, 5, "st14_f_"));
+        s.Manager<ManagerSt16>().With(Keypad(s, 5, "st14_f_1"));
     }
 
     /// <summary>The lamp turned off shows the hint, the bath mat hides the memo, the shelf a rabbit; the keypad takes 1-8.</summary>
@@ -46,7 +45,7 @@ static partial class Stages
         s.Manager<ManagerSt18>().With(
             "FlowerSprite", new[] { s.Thing(bedroom, "FlowerLeft", "st18_flower_y_1", -150, -100), s.Thing(bedroom, "FlowerRight", "st18_flower_r_1", 150, -100) },
             "Item2Obj", s.Item(2, "st18_hint_memo_up", bedroom, 0, 150, hidden: true).gameObject)
-            .With(NumberedKeypad(s, 4, "st18_tenkey_f_"));
+            .With(Keypad(s, 4, "st18_tenkey_f_1"));
     }
 
     /// <summary>The mirror in the bath speaks; the keypad by the door takes 3-0-0-2.</summary>
@@ -68,13 +67,5 @@ static partial class Stages
         s.Manager<ManagerSt20>().With(
             "MoonSprite", Enumerable.Range(1, 3).Select(i => s.Thing(bedroom, "Moon" + i, "st20_moon", -300 + 150 * i, -150)).ToArray(),
             "WindowSprite", window);
-    }
-
-    /// <summary>The keypad by the door with digits counted from 1, each shown by that art and its count.</summary>
-    static object[] NumberedKeypad(Stage s, int digits, string art)
-    {
-        object[] keypad = Keypad(s, digits);
-        foreach (tk2dSprite num in (tk2dSprite[])keypad[Array.IndexOf(keypad, "NumSprite") + 1]) num.SetSprite(art + 1);
-        return keypad;
     }
 }

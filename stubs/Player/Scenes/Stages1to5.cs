@@ -99,10 +99,11 @@ static partial class Stages
     }
 
     /// <summary>
-    /// The keypad by the door, TenkeySS, and its close-up of up and down buttons over each digit,
-    /// an OK button and two lamps: the fields the keypad stages' managers share.
+    /// The keypad by the door, TenkeySS, and its close-up of up and down buttons over each digit
+    /// (showing firstDigit at first), an OK button and two lamps: the fields the keypad stages'
+    /// managers share.
     /// </summary>
-    static object[] Keypad(Stage s, int digits)
+    static object[] Keypad(Stage s, int digits, string firstDigit = "tenkey_n_0")
     {
         GameObject ss = s.Thing(s.Rooms[4], "TenkeySS", "tenkey_ss", -220, 150).gameObject;
         GameObject up = s.CloseUp("TenkeySS");
@@ -110,7 +111,7 @@ static partial class Stages
         return new object[]
         {
             "TenkeySSObj", ss,
-            "NumSprite", Enumerable.Range(1, digits).Select(i => s.Sprite("Num" + i, "tenkey_n_0", up, x0 + 150 * (i - 1), 60)).ToArray(),
+            "NumSprite", Enumerable.Range(1, digits).Select(i => s.Sprite("Num" + i, firstDigit, up, x0 + 150 * (i - 1), 60)).ToArray(),
             "UpBtnSprite", Enumerable.Range(1, digits).Select(i => s.Control(up, "UpBtn" + i, "tenkey_up", x0 + 150 * (i - 1), 180)).ToArray(),
             "DownBtnSprite", Enumerable.Range(1, digits).Select(i => s.Control(up, "DownBtn" + i, "tenkey_down", x0 + 150 * (i - 1), -60)).ToArray(),
             "OkBtnSprite", s.Control(up, "OkBtn", "tenkey_ok", 0, -200),
