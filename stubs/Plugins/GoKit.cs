@@ -1,6 +1,6 @@
 // Stand-in for GoKit's tweens (Go, GoTweenConfig, AbstractGoTween): Go.to moves a transform's
-// position, local position, rotation or scale linearly on game time, frame by frame, driven by a
-// hidden object kept across scenes, and calls onComplete at the end.
+// position, local position, rotation (an absolute one the shortest way) or scale linearly on game
+// time, frame by frame, driven by a hidden object kept across scenes, and calls onComplete at the end.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -72,11 +72,10 @@ public class Go : MonoBehaviour
             instance = host.AddComponent<Go>();
         }
         Vector3 from = config.Read(target);
-        var tween = new AbstractGoTween
-        {
-            target = target, duration = duration, config = config, from = from,
-            to = config.relative ? from + config.end : config.end
-        };
+        Vector3 to = config.relative ? from + config.end : config.end;
+        if (config.property == "rotation" && !config.relative)
+            to = from + new Vector3(Mathf.DeltaAngle(from.x, to.x), Mathf.DeltaAngle(from.y, to.y), Mathf.DeltaAngle(from.z, to.z));
+        var tween = new AbstractGoTween { target = target, duration = duration, config = config, from = from, to = to };
         instance.tweens.Add(tween);
         return tween;
     }
