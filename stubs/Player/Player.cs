@@ -81,7 +81,7 @@ public static class Player
         Engine.Run(Moment);
     }
 
-    /// <summary>An object's state, or what is on screen.</summary>
+    /// <summary>An object's state (with its z angle and scale when turned or scaled, and a camera's zoom), or what is on screen.</summary>
     public static string Show(string name = null)
     {
         if (name == null)
@@ -100,6 +100,11 @@ public static class Player
             + (sprite == null ? "" : " sprite " + sprite.GetCurrentSpriteDef().name + " alpha " + sprite.color.a.ToString("0.##", CultureInfo.InvariantCulture))
             + (o.renderer == null ? "" : " renderer " + (o.renderer.enabled ? "on" : "off"))
             + (o.collider == null ? "" : " collider " + (o.collider.enabled ? "on" : "off"));
+        float angle = Mathf.DeltaAngle(0, o.transform.eulerAngles.z);
+        if (angle != 0) text += " angle " + angle.ToString("0.##", CultureInfo.InvariantCulture);
+        if (o.transform.localScale != Vector3.one) text += " scale " + o.transform.localScale;
+        var camera = o.GetComponent<tk2dCamera>();
+        if (camera != null) text += " zoom " + camera.ZoomFactor.ToString("0.##", CultureInfo.InvariantCulture);
         var animation = o.GetComponent<Animation>();
         var particles = o.GetComponent<ParticleSystem>();
         if ((animation != null && animation.isPlaying) || (particles != null && particles.isPlaying)) text += " playing";
