@@ -179,7 +179,7 @@ public class TitleLinkTests : ServerTest
 public class TitleAndResultMessageTests : ServerTest
 {
     [Fact]
-    public void StartGameStartTitleAndGoOpeningLoadTheirScenes()
+    public void StartGameTheTitleButtonAndGoOpeningLoadTheirScenes()
     {
         Player.Start();
         Player.Send("StartBtn", "StartGame");
@@ -188,7 +188,8 @@ public class TitleAndResultMessageTests : ServerTest
         Assert.Equal("st1", Application.loadedLevelName);
 
         Player.Start("Result");
-        Player.Send("Btn_title", "StartTitle");
+        Taps("Btn_title");
+        Assert.Equal("Result", Application.loadedLevelName);
         Engine.Run(0.6f);
         Assert.Equal("Title", Application.loadedLevelName);
 

@@ -10,11 +10,6 @@ public class StageSelectTests : ServerTest
         Player.Start("StageSelect");
     }
 
-    static void Page(string method, int times)
-    {
-        for (int i = 0; i < times; i++) Player.Send("SelectViewBtnMaster", method);
-    }
-
     [Fact]
     public void ClearedStagesShowTheirMarksAndOpenTheNextOneAndATapLoadsOne()
     {
@@ -42,14 +37,16 @@ public class StageSelectTests : ServerTest
         Open();
         Transform stages = Find("Stage").transform;
         Assert.Null(Find("PrevView"));
-        Page("NextView", 5);
+        Taps("NextView");
+        Assert.Equal(-640, stages.localPosition.x, 2);
+        Press("NextView", 3);
         Assert.Equal(-2560, stages.localPosition.x, 2);
         Assert.Null(Find("NextView"));
         Assert.NotNull(Find("PrevView"));
-        Page("PrevView", 1);
+        Taps("PrevView");
         Assert.Equal(-1920, stages.localPosition.x, 2);
         Assert.NotNull(Find("NextView"));
-        Page("PrevView", 4);
+        Press("PrevView", 3);
         Assert.Equal(0, stages.localPosition.x, 2);
         Assert.Null(Find("PrevView"));
     }

@@ -1,7 +1,7 @@
 // Stand-in for 2D Toolkit (tk2dBaseSprite, tk2dSprite, tk2dClippedSprite, tk2dTextMesh,
-// tk2dSpriteAnimator, tk2dCamera): sprites name their art in one shared sprite collection, where a
-// name is added the first time it is set; the art itself is missing, so every sprite is a blank
-// placeholder of a fixed size.
+// tk2dSpriteAnimator, tk2dCamera, tk2dButton): sprites name their art in one shared sprite
+// collection, where a name is added the first time it is set; the art itself is missing, so every
+// sprite is a blank placeholder of a fixed size. A button sends its message when tapped.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -65,4 +65,20 @@ public class tk2dSpriteAnimator : MonoBehaviour
 public class tk2dCamera : MonoBehaviour
 {
     public float ZoomFactor = 1f;
+}
+
+/// <summary>Sends messageName to targetObject when a touch ends on this object's collider.</summary>
+public class tk2dButton : MonoBehaviour
+{
+    public GameObject targetObject;
+    public string messageName = "";
+
+    void Update()
+    {
+        if (Input.touchCount == 0 || Input.GetTouch(0).phase != TouchPhase.Ended) return;
+        RaycastHit hit;
+        if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.GetTouch(0).position), out hit)
+            && hit.collider.gameObject == gameObject)
+            targetObject.SendMessage(messageName);
+    }
 }

@@ -44,6 +44,13 @@ static class Common
         Kit.Obj("UiManager", 0, 0).Add<UiManager>();
     }
 
+    /// <summary>Switches off the escape wall's base and close button where UiManager leaves the wall alone.</summary>
+    public static void EscapeWallOff()
+    {
+        GameObject.Find("EscapeWallBase").transform.Off();
+        GameObject.Find("BtnClose").transform.Off();
+    }
+
     /// <summary>
     /// The ad controller, with its icon, banner and big banner controls on, and the objects each
     /// ad mode finds.
@@ -62,7 +69,7 @@ static class Common
         Kit.Obj("AdNendIcon2", 560, 320, -8, ad).Add<NendAdIcon>();
         Kit.Sprite("NendAdBanner", "ad_banner_base", 320, 25, -8, ad).Add<NendAdBanner>();
         Kit.Obj("AdNendBigBanner", 320, 480, -8, ad).Add<NendAdBanner>();
-        Kit.Obj("imobileAdBanner", 320, 25, -8, ad).Add<ImobileSdkAdPlugin>();
+        Kit.Obj("imobileAdBanner", 320, 25, -8, ad).Add<ImobileSdkAdPlugin>().automaticDisplay = true;
         Kit.Obj("imobileAdBigBanner", 320, 480, -8, ad).Add<ImobileSdkAdPlugin>();
         Kit.Obj("AdImobileIcon", 560, 200, -8, ad).Add<AdImobileIcon>().adViewAndroidId = 1;
         Kit.Obj("AdWebViewIcon", 560, 200, -8, ad).Add<AdWebViewIcon>().automaticDisplay = true;

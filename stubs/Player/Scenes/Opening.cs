@@ -6,6 +6,7 @@ static partial class Screens
     /// <summary>The story text, its next button, and the second background and black that fade in.</summary>
     static void Opening()
     {
+        Common.EscapeWallOff();
         Kit.Sprite("OpeningBg", "op_bg_1", 320, 480, 20).scale = new Vector3(6.4f, 9.6f, 1);
         tk2dSprite bg2 = Kit.Sprite("OpeningBg2", "op_bg_2", 320, 480, 10);
         tk2dSprite black = Kit.Sprite("OpeningBlack", "black", 320, 480, -40);

@@ -19,7 +19,9 @@ static partial class Screens
             "AliceObj", new[] { aliceOn, aliceOff });
         aliceOn.Hide();
         aliceOff.Hide();
-        Kit.Button("Btn_title", "btn_title", 320, 420, -20).Add<Btn_title>();
+        tk2dSprite title = Kit.Button("Btn_title", "btn_title", 320, 420, -20);
+        title.Add<Btn_title>();
+        title.Add<tk2dButton>().With("targetObject", title.gameObject, "messageName", "StartTitle");
         Kit.Button("btn_select", "btn_select", 320, 300, -20);
         Kit.Button("btn_twitter", "btn_twitter", 160, 180, -20);
         Kit.Button("btn_line", "btn_line", 280, 180, -20);

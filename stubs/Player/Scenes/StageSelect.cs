@@ -7,8 +7,7 @@ static partial class Screens
     /// <summary>Twenty stages, four a page on the sliding Stage container, with marks, arrows and bars.</summary>
     static void StageSelect()
     {
-        GameObject.Find("EscapeWallBase").transform.Off();
-        GameObject.Find("BtnClose").transform.Off();
+        Common.EscapeWallOff();
 
         GameObject view = Kit.Obj("SelectView", 0, 0);
         GameObject container = Kit.Obj("Stage", 0, 0, 0, view);
@@ -23,10 +22,11 @@ static partial class Screens
             stages[i].Add<SelectStage>().With("SelectViewBtnMaster", master, "SelectStageNum", i + 1);
         }
         tk2dSprite prev = Kit.Button("PrevView", "select_arrow_left", 40, 480, -20, view);
+        tk2dSprite next = Kit.Button("NextView", "select_arrow_right", 600, 480, -20, view);
+        foreach (tk2dSprite arrow in new[] { prev, next })
+            arrow.Add<tk2dButton>().With("targetObject", master, "messageName", arrow.name);
         prev.Hide();
-        master.Add<SelectViewBtnMaster>().With(
-            "SelectView", view, "Stage", container,
-            "Direction", new[] { prev.gameObject, Kit.Button("NextView", "select_arrow_right", 600, 480, -20, view).gameObject });
+        master.Add<SelectViewBtnMaster>().With("SelectView", view, "Stage", container, "Direction", new[] { prev.gameObject, next.gameObject });
         Kit.Obj("StageSelect", 0, 0).Add<StageSelect>().With("StageObj", stages, "StageClear", marks);
         Kit.Obj("StagePinch", 0, 0).Add<StagePinch>().Tk2dCamera = GameObject.Find("Main Camera").Get<tk2dCamera>();
 
