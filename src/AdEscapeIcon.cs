@@ -73,6 +73,6 @@ public class AdEscapeIcon : MonoBehaviour {
 	}
 
 	public void iconDestory(){
-		Destroy(GameObject.Find("webViewObjectIcon"));
+		Destroy(GameObject.Find("EscapeIconwebviewobject"));
 	}
 }

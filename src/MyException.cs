@@ -46,12 +46,12 @@ public static class MyException
     }
 
     //////////////////////////////////////////////////
-    public static void SetColor( this Color _this, Color arg_color)
+    public static void SetColor( ref this Color _this, Color arg_color)
     {
         _this = arg_color;
     }
 
-    public static void SetColor( this Color _this, float arg_alpha)
+    public static void SetColor( ref this Color _this, float arg_alpha)
     {
         _this = new Color(_this.r, _this.g, _this.b, arg_alpha);
     }

@@ -129,6 +129,8 @@ public class AdModeTests : GameTest
         Assert.Equal(new[] { 270, 430, 270, 430 }, wall.Margins);
         Assert.True(wall.Visible && Find("Escape_wall").activeSelf);
         Assert.Contains(Engine.Lines, l => l.StartsWith("[imobile] view ") && l.EndsWith(" created for spot 0 at 0, 0"));
+        Player.Send("AdEscapeIcon", "iconDestory");
+        Assert.Null(Find("EscapeIconwebviewobject"));
     }
 
     [Fact]

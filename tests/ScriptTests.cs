@@ -133,7 +133,7 @@ public class FlagTests : GameTest
     }
 
     [Fact]
-    public void EnableAndDisableAGameObjectAndASprite()
+    public void EnableDisableAndSetColorChangeAGameObjectASpriteAndAColor()
     {
         GameObject box = Make("Box", typeof(MeshRenderer), typeof(BoxCollider));
         box.Disable();
@@ -148,6 +148,12 @@ public class FlagTests : GameTest
         sprite.Enable();
         Assert.Equal(Color.white, sprite.color);
         Assert.True(sprite.collider.enabled);
+
+        Color tint = Color.white;
+        tint.SetColor(0.5f);
+        Assert.Equal(0.5f, tint.a);
+        tint.SetColor(Color.gray);
+        Assert.Equal(Color.gray, tint);
     }
 }
 
