@@ -14,9 +14,11 @@ public class SelectViewBtnMaster : MonoBehaviour
 
     public int StageChangeCnt;
     public int SelectStageNum;
+    float StartX;
 
     void Start ()
     {
+        StartX = Stage.transform.localPosition.x;
     }
 	
     void Update ()
@@ -29,8 +31,8 @@ public class SelectViewBtnMaster : MonoBehaviour
 
     //次のセレクトページに行くボタンを押したら左にスライドする
     void NextView(){
-        // Each page is 640 units wide, so page n sits at the starting x minus 640·n; at page 4 the
-        // container has moved 2560 units left.
+        // Each page is 640 units wide, so page n sits at the starting x minus 640·n, even while an
+        // earlier slide is still running; at page 4 the container has moved 2560 units left.
         if(StageChangeCnt < 4){
 
             Direction[0].SetActive(true);
@@ -39,7 +41,7 @@ public class SelectViewBtnMaster : MonoBehaviour
             StageChangeCnt ++;
 
             Go.to( Stage.transform, 0.2f, new GoTweenConfig()
-                .localPosition( new Vector3(Stage.transform.localPosition.x-640,Stage.transform.localPosition.y,Stage.transform.localPosition.z), false )
+                .localPosition( new Vector3(StartX-640*StageChangeCnt,Stage.transform.localPosition.y,Stage.transform.localPosition.z), false )
                 .onComplete( c => {
                     return;
                 } )
@@ -63,7 +65,7 @@ public class SelectViewBtnMaster : MonoBehaviour
             StageChangeCnt --;
 
             Go.to( Stage.transform, 0.2f, new GoTweenConfig()
-                .localPosition( new Vector3(Stage.transform.localPosition.x+640,Stage.transform.localPosition.y,Stage.transform.localPosition.z), false )
+                .localPosition( new Vector3(StartX-640*StageChangeCnt,Stage.transform.localPosition.y,Stage.transform.localPosition.z), false )
                 .onComplete( c => {
                     return;
                 } )

@@ -32,12 +32,10 @@ public class StagePinch : MonoBehaviour
     void Update ()
     {
         if(Input.touchCount != 0){
-            // TouchPos1 is set only while one finger is down, so during a pinch the first point
-            // stays where that finger was before the second touched.
-            if(Input.touchCount < 2){
-                TouchPos1 = Input.GetTouch(0).position;
-                TouchPos1 = Camera.main.ScreenToWorldPoint(TouchPos1);
-            }else if(Input.touchCount >= 2){
+            // TouchPos1 follows the first finger in every frame, during a pinch too.
+            TouchPos1 = Input.GetTouch(0).position;
+            TouchPos1 = Camera.main.ScreenToWorldPoint(TouchPos1);
+            if(Input.touchCount >= 2){
                 TouchPos2 = Input.GetTouch(1).position;
                 TouchPos2 = Camera.main.ScreenToWorldPoint(TouchPos2);
                 

@@ -49,6 +49,13 @@ public class StageSelectTests : ServerTest
         Press("PrevView", 3);
         Assert.Equal(0, stages.localPosition.x, 2);
         Assert.Null(Find("PrevView"));
+
+        // A second tap while the first slide runs still ends two pages on.
+        Vector2 next = Player.ScreenPoint("NextView").Value;
+        foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended, TouchPhase.Began, TouchPhase.Ended })
+            Engine.Frame(new Touch { position = next, phase = phase });
+        Engine.Run(1);
+        Assert.Equal(-1280, stages.localPosition.x, 2);
     }
 
     [Fact]
@@ -62,6 +69,12 @@ public class StageSelectTests : ServerTest
         Assert.True(camera.ZoomFactor > 0.55f);
         for (int i = 0; i < 6; i++) Player.Pinch(true);
         Assert.Equal(1f, camera.ZoomFactor, 3);
+
+        // The first finger moving towards a still second one squeezes too.
+        var still = new Touch { fingerId = 1, position = new Vector2(500, 480), phase = TouchPhase.Stationary };
+        Engine.Frame(new Touch { position = new Vector2(100, 480), phase = TouchPhase.Began });
+        for (int x = 100; x <= 400; x += 20) Engine.Frame(new Touch { position = new Vector2(x, 480), phase = TouchPhase.Moved }, still);
+        Assert.True(camera.ZoomFactor < 1);
     }
 
     [Fact]
