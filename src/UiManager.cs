@@ -59,6 +59,8 @@ public class UiManager : MonoBehaviour {
 			Invoke("ActiveFalse",0.0001f);
 			break;
 		case "Result":
+		case "HappyEnd":
+		case "TrueEnd":
 
 			EscapeWall = GameObject.Find("Escape_wall");
     		AEW = GameObject.Find("Escape_wall").GetComponent<AdEscapeWall>();
@@ -334,6 +336,9 @@ public class UiManager : MonoBehaviour {
         yield return www;
         //レスポンスのメッセージをコンソールに表示
         Debug.Log(www.text);
+        if(www.error != null){
+            yield break;
+        }
 		
 		// HTTPのGETリクエストを組み立てる
         var format  = "https://twitter.com/intent/tweet?&text={0}";     // GETのRequest Lineフィールド(ここでは投稿メッセージのみ)
@@ -362,6 +367,8 @@ public class UiManager : MonoBehaviour {
 			QuestionWall.SetActive(false);
 			break;
 		case "Result":
+		case "HappyEnd":
+		case "TrueEnd":
 			EscapeWall.SetActive(false);
 			QuestionWall.SetActive(false);
 			break;
@@ -400,7 +407,7 @@ public class UiManager : MonoBehaviour {
 			break;
 		
 		case "Report":
-			if(Application.loadedLevelName == "HappyEnd" && Application.loadedLevelName == "TrueEnd"){
+			if(Application.loadedLevelName == "HappyEnd" || Application.loadedLevelName == "TrueEnd"){
 				ReviewPopUpObj.SetActive(false);
 				EscapeWall.SetActive(true);
 				AEW.escape_wall_on();
