@@ -58,6 +58,7 @@ public class ItemManager : MonoBehaviour
                             {
                                 int UseItemNum  = System.Int32.Parse( HitRay.transform.name.Substring( 7, 1 ) );
                                 UseItem( UseItemNum );
+                                break;
                             }
                         }
                     }
@@ -116,6 +117,11 @@ public class ItemManager : MonoBehaviour
 	
 	public void ItemGet( int MessageArgment )
 	{
+	    // With all three item boxes full, the item stays where it is.
+	    if( UseItemSprite.All( s => s.renderer.enabled ) )
+	    {
+	        return;
+	    }
         Singleton<SoundManager>.Instance.PlaySE("アイテムゲット");
 		tk2dSprite ItemSprite   = GameObject.Find( "Item" + MessageArgment).GetComponent< tk2dSprite >();
 		ItemSprite.gameObject.SetActive(false);
