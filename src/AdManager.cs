@@ -432,12 +432,12 @@ public class AdManager : MonoBehaviour {
 	#region OtherScene_Move_Functions
 	public void SceanMove() {
 		if (AdFlg) {
-			if (IconadMode == "imobile" && IconControll) {
+			if (IconadMode == "imobile" && IconOnFlg && IconControll) {
 				Debug.Log("AdManager__imobile_TargetIconBaseTag==" + TargetIconBase.tag);
 					Debug.Log("AdManager__imobile_Icon_Hide&Destroy");
 					adimobileicon.Hide();
 			}
-			if (BannerMode == "imobile" && BannerControll) {
+			if (BannerMode == "imobile" && BannerOnFlg && BannerControll) {
 					Debug.Log("AdManager__imobile_Banner_Hide&Destroy");
 					imobileadbanner.SetVisibility(false);
 			}

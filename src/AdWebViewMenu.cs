@@ -11,7 +11,7 @@ public class AdWebViewMenu : MonoBehaviour {
 	
 	public void HintShow(int StNo){
 		
-		BasePos = Camera.main.ScreenToWorldPoint(new Vector3(transform.position.x, transform.position.y, 0));	
+		BasePos = transform.position;	
 		BtnPos = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, 0));	
 		
 		StartCoroutine("HintView",StNo);
