@@ -284,7 +284,7 @@ public class BtnManager : MonoBehaviour {
 		while(aTime < sec)
 		{
 			aTime += (Time.deltaTime/2);
-			sprite.color = new Color(sprite.color.r, sprite.color.g ,sprite.color.b ,sec - aTime); //徐々に下げていく
+			sprite.color = new Color(sprite.color.r, sprite.color.g ,sprite.color.b ,1 - aTime/sec); //徐々に下げていく
 			yield return 0;
 		}
 		//非アクティブにさせるための設定

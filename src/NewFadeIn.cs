@@ -43,7 +43,7 @@ public class NewFadeIn : MonoBehaviour
             aTime += Time.deltaTime / 2;
             
             //アルファ値を0.0に近づける
-            FadeAnime.color = new Color( FadeAnime.color.r, FadeAnime.color.g, FadeAnime.color.b, sec - aTime );
+            FadeAnime.color = new Color( FadeAnime.color.r, FadeAnime.color.g, FadeAnime.color.b, 1 - aTime/sec );
             
             //1フレーム後再開
 	        yield return 0;
