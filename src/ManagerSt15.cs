@@ -98,6 +98,7 @@ public class ManagerSt15 : MonoBehaviour {
 		   BookUpSprite[5].GetCurrentSpriteDef().name == BookCheckString[5] && 
 		   BookUpSprite[6].GetCurrentSpriteDef().name == BookCheckString[6] && 
 		   BookUpSprite[7].GetCurrentSpriteDef().name == BookCheckString[7]){
+			Singleton<SoundManager>.Instance.PlaySE("正解");
 			for(int i = 0;i < BookUpSprite.Length;i++){
 				BookUpSprite[i].collider.enabled = false;							//正解していた場合本を選択できないようにする
 			}

@@ -98,7 +98,7 @@ public class ManagerSt3 : MonoBehaviour {
 				CM.CharaSerifuChage("serifu_st3_shelf_open_up");
 			}else if(ShelfHandleUpSprite.renderer.enabled == false && ShelfUpSprite.GetCurrentSpriteDef().name != "st3_shelf_open_up"){
 				CM.CharaSerifuChage("serifu_st3_shelf_close_up");
-			}else if(ShelfHandleUpSprite.renderer.enabled == true && ShelfUpSprite.GetCurrentSpriteDef().name == "st3_shelf_open_up"){
+			}else if(ShelfHandleUpSprite.renderer.enabled == false && ShelfUpSprite.GetCurrentSpriteDef().name == "st3_shelf_open_up"){
 				CM.CharaSerifuChage("serifu_st3_sofa_up");
 			}
 		}

@@ -181,7 +181,7 @@ public class ManagerSt6: MonoBehaviour
 	}
 	
 	void PhoneNumCheck(){
-		if(ClearCnt[0] == 7 && ClearCnt[1] == 1 && ClearCnt[2] == 2 && ClearCnt[3] == 5){
+		if(NumberCnt == 4 && ClearCnt[0] == 7 && ClearCnt[1] == 1 && ClearCnt[2] == 2 && ClearCnt[3] == 5){
 			Clear();
 		}
 		else{
@@ -226,6 +226,7 @@ public class ManagerSt6: MonoBehaviour
 					,Number[a].transform.localPosition.z);
 			}
 			NumberCnt --;
+			ClearCnt[NumberCnt] = 0;
 		}
 		if(NumberCnt == 0){
 			Destroy(Number[NumberCnt]);

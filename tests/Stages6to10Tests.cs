@@ -24,7 +24,7 @@ public class Stages6to10Tests : GameTest
     }
 
     [Fact]
-    public void Stage6WrongPhoneNumberClearsTheDisplay()
+    public void Stage6WrongLongOrClearedPhoneNumbersAreRefusedAndClearTheDisplay()
     {
         PlayStage(6);
         Taps("BtnRight", "Phone1", "TelBtn1", "TelBtn2", "TelBtn3", "TelBtn4");
@@ -32,6 +32,13 @@ public class Stages6to10Tests : GameTest
         Taps("TelOkBtn");
         Assert.Equal(0, Find("TelDisplay").transform.childCount);
         Assert.Equal("serifu_st1_box_error_up", SpriteOf("CalvadexSerifu"));
+        Assert.Null(Find("SoundLeft"));
+
+        Taps("TelBtn7", "TelBtn1", "TelBtn2", "TelBtn5", "TelBtn0", "TelOkBtn");
+        Assert.Null(Find("SoundLeft"));
+        Taps("TelBtn7", "TelBtn1", "TelBtn2", "TelBtn5");
+        Press("TelClearBtn", 4);
+        Taps("TelOkBtn");
         Assert.Null(Find("SoundLeft"));
     }
 
