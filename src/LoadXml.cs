@@ -55,11 +55,12 @@ private XmlNodeList nodeListtext;
       Debug.Log("LoadXml:prefsdate="+ DateTime.Parse(PlayerPrefs.GetString("getSettingXmlTime", "01/01/2000 00:00:00")));
       Debug.Log("compeaaaaaaaaaa="+DateTime.Compare(DateTime.Now.AddMinutes(updateRag), DateTime.Parse(PlayerPrefs.GetString("getSettingXmlTime", "01/01/2000 00:00:00"))));
 		// Compare is negative when one minute ago is earlier than the stored time: stored 10:00:30
-		// and now 10:01:00 give 10:00:00 < 10:00:30, so the first branch logs; a missing key falls
-		// back to a default far in the past, so the else branch runs.
+		// and now 10:01:00 give 10:00:00 < 10:00:30, so the first branch logs and keeps the stored
+		// settings; a missing key falls back to a default far in the past, so the else branch runs.
 		if( DateTime.Compare(DateTime.Now.AddMinutes(updateRag), DateTime.Parse(PlayerPrefs.GetString("getSettingXmlTime", "01/01/2000 00:00:00")))<0 )
       {
         Debug.Log(" LoadXml:dont update");
+        return;
 	    }else{
         Debug.Log("LoadXml:start update");
     }
