@@ -28,7 +28,7 @@ public class AdEscapeIcon : MonoBehaviour {
 	}
 
 	public void EscapeIconDisp(){
-		Adobject = GameObject.Find("EscapeIconBase") as GameObject;
+		Adobject = GameObject.Find("EscapeIconBase");
 		// The icon size is the object's width in screen pixels times the saved DpiRatio, which
 		// reads as 0 if unset; for example, edges at x 100 and 228 with a ratio of 1.5 give 192.
 		int iconsize = (int)((Camera.main.WorldToScreenPoint(new Vector3(Adobject.renderer.bounds.max.x, 0, 0)).x 

@@ -18,7 +18,7 @@ public class AdsImobile : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        gameobjectName = base.gameObject.name;
+        gameobjectName = gameObject.name;
         IMobileSdkAdsUnityPlugin.addObserver(gameobjectName);
         IMobileSdkAdsUnityPlugin.register(publisherId, mediaid, spotid);
         IMobileSdkAdsUnityPlugin.start(spotid);

@@ -197,57 +197,57 @@ public class BtnManager : MonoBehaviour {
 
 					for(int i = 0; i < child_num; i++)	//gimmic_objと名前が一緒なら
 					{
-						if(((Object)hit.transform).name == ((Object)stage_gimmic_obj[i]).name)
+						if(hit.transform.name == stage_gimmic_obj[i].name)
 						{
-							this.UpScreen (((Object)hit.transform).name);	//UpScreenを起動させる
+							this.UpScreen (hit.transform.name);	//UpScreenを起動させる
 						}
 					}
 
-					if(((Object)hit.transform).name.Length >= 5)	//接頭辞をそれぞれ判定//ステージ状態判定
+					if(hit.transform.name.Length >= 5)	//接頭辞をそれぞれ判定//ステージ状態判定
 					{
-						if(((Object)hit.transform).name.Substring(0,4) == "Item")	//Itemと名前が付いていたら
+						if(hit.transform.name.Substring(0,4) == "Item")	//Itemと名前が付いていたら
 						{
 							//取得したItemの数字を取り出す
-							int ItemNum = int.Parse(((Object)hit.transform).name.Substring(4));
+							int ItemNum = int.Parse(hit.transform.name.Substring(4));
 							ItemManager.SendMessage("ItemGet",ItemNum);
 						}
 					}
-					if(((Object)hit.transform).name == "BtnLeft")	//Stage左に移動
+					if(hit.transform.name == "BtnLeft")	//Stage左に移動
 					{
 						this.LeftMove ();
 					}
-					if(((Object)hit.transform).name == "BtnRight")	//Stage右に移動
+					if(hit.transform.name == "BtnRight")	//Stage右に移動
 					{
 						this.RightMove ();
 					}
 
-					if(((Object)hit.transform).name == "BtnMenu")	//メニューを開く
+					if(hit.transform.name == "BtnMenu")	//メニューを開く
 					{
 						this.MenuOn();
 					}
 
-					if(((Object)hit.transform).name == "btn_close")	//メニューを閉じる
+					if(hit.transform.name == "btn_close")	//メニューを閉じる
 					{
 						this.MenuOff();
 					}
 
-					if(((Object)hit.transform).name == "UpscreenCloseBtn")	//戻るボタン
+					if(hit.transform.name == "UpscreenCloseBtn")	//戻るボタン
 					{
 
 						UpscreenCloseBtn.collider.enabled = false;
 						this.BackBtnOnMouseDown(BackBtnStr);		//UpScreenの時の戻る押したらの記述をする
 					}
 
-					if(((Object)hit.transform).name == "UsaLeft")	//うさぎアニメーションを起動させる
+					if(hit.transform.name == "UsaLeft")	//うさぎアニメーションを起動させる
 					{
 						DoorUsagiAction(0);
 					}
-					if(((Object)hit.transform).name == "UsaRight")	//うさぎアニメーションを起動させる
+					if(hit.transform.name == "UsaRight")	//うさぎアニメーションを起動させる
 					{
 						DoorUsagiAction(1);
 					}
 
-					if(((Object)hit.transform).name == "Pop")	//ポップコーン動かす
+					if(hit.transform.name == "Pop")	//ポップコーン動かす
 					{
 
 						StartCoroutine("PopAction");
@@ -255,7 +255,7 @@ public class BtnManager : MonoBehaviour {
 
 
 					//ギミックサウンド再生のみMangerへ送信
-					Manager.SendMessage("GimmicAction",((Object)hit.transform).name);
+					Manager.SendMessage("GimmicAction",hit.transform.name);
 				}
 			}
 		}
@@ -490,7 +490,7 @@ public class BtnManager : MonoBehaviour {
 
 			for(int i = 0; i < stage_gimmic_obj.Length; i++)
 			{
-				if(UpScreenName == ((Object)stage_gimmic_obj[i]).name)
+				if(UpScreenName == stage_gimmic_obj[i].name)
 				{
 					//upにするときの処理だが、今回は切り替え式ではなくウォークスルー式だから
 					//この処理はウォークスルー学習のために一時的に残しておく・・・
@@ -524,7 +524,7 @@ public class BtnManager : MonoBehaviour {
 
 		for (int i = 0; i < stage_gimmic_obj.Length; i++)
 		{
-			if(BackBtnName == ((Object)stage_gimmic_obj[i]).name)
+			if(BackBtnName == stage_gimmic_obj[i].name)
 			{
 				//もともといた場所にポジションを戻す
 				stage_gimmic_obj[i].transform.position = gimmic_pos[i];

@@ -7,7 +7,7 @@ public class GameManager : MonoBehaviour
 	void Start()
 	{
         Test |= TestFlg.UnnkoFlg;
-        if (!MyException.HasFlag((System.Enum)Test, (System.Enum)(TestFlg.DoorTapFlg | TestFlg.UnnkoFlg)))
+        if (!MyException.HasFlag(Test, TestFlg.DoorTapFlg | TestFlg.UnnkoFlg))
         {
             Debug.Log("aaaaaaaaaa");
         }
