@@ -19,7 +19,7 @@ public class AdimobileBanner: MonoBehaviour {
 
 // Use this for initialization
 	void Start () {
-		int AdViewId=iMobile.createIMobileAdView_Android(mediaId, spotId, left, top);
+		iMobile.createIMobileAdView_Android(mediaId, spotId, left, top);
 	}
 	void Update () {
 	}

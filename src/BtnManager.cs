@@ -100,7 +100,6 @@ public class BtnManager : MonoBehaviour {
 		//ギミック格納オブジェクトの子供を取得する
 		stage_gimmic = GameObject.Find("Gimmic");					//ギミック格納先のオブジェクト取得
 		UpscreenCloseBtn = GameObject.Find("UpscreenCloseBtn");		//アップになっている時のボタンを格納
-		Vector3 CloseBtnPos = GameObject.Find ("UpscreenCloseBtn").transform.localPosition;
 
 		MenuCloseBtn = GameObject.Find ("btn_close");
 
@@ -407,8 +406,7 @@ public class BtnManager : MonoBehaviour {
 			ItemUseFocus[ItemFrame -1].SetSprite("item_box_on");
 			ItemPush[ItemFrame - 1] = true;
 		}else if(ItemPush[0] == true && ItemUp[0] == false || ItemPush[1] == true && ItemUp[1] == false || ItemPush[2] == true && ItemUp[2] == false){			//ひとっ階はアップになって、ひとっ回はアップになってない場合（もうひと押ししてアップさせるとき）
-			var tempSpriteName = UseItemSprite[ItemFrame - 1].GetCurrentSpriteDef ().name;
-			ItemUpScreen (tempSpriteName);
+			ItemUpScreen (UseItemSprite[ItemFrame - 1].GetCurrentSpriteDef ().name);
 			for(int i = 0; i < 3; i++){
 				if(ItemUseFocus[i].GetCurrentSpriteDef().name == "item_box_on"){
 					if(i != ItemFrame - 1){						//選ばれているボックスがitem_boxでなければ

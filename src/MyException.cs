@@ -124,8 +124,7 @@ public static class MyException
 
     public static bool HasFlag(this Enum _this, Enum arg_flag)
     {
-        Int64 num1 = (Convert.ToInt64(_this) & Convert.ToInt64(arg_flag));
-        return (num1 != 0);
+        return (Convert.ToInt64(_this) & Convert.ToInt64(arg_flag)) != 0;
     }
 
     //////////////////////////////////////////////////

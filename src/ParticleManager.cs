@@ -52,7 +52,6 @@ public class ParticleManager : MonoBehaviour
 	            ParticleObj[ ParticleOnCnt -1 ] = Resources.Load( "TouchEffect" ) as GameObject;
 	            ParticleObj[ ParticleOnCnt -1 ].renderer.sortingOrder = 1;
 	            Vector3 ParOnMove = Camera.main.ScreenToWorldPoint( new Vector3( Input.GetTouch( 0 ).position.x, Input.GetTouch( 0 ).position.y, -50f ) );
-	            Vector3 ScreenPos = Camera.main.WorldToScreenPoint( new Vector3( ParOnMove.x, ParOnMove.y, -50f ) );
 	            ParticleObj[ ParticleOnCnt -1 ].transform.position = new Vector3( ParOnMove.x, ParOnMove.y, -50f );
 	            ParticleObj[ ParticleOnCnt -1 ] = Instantiate( ParticleObj[ ParticleOnCnt -1 ] ) as GameObject;
 	            ParticleObj[ ParticleOnCnt -1 ].particleSystem.startColor = new Color( 0.1f, 0.5f, 0.1f );
