@@ -3,8 +3,8 @@ using UnityEngine;
 public class AdEscapeBaner : MonoBehaviour {
 	string UrlEscapeBanner;
 	WebViewObject webViewObjectEscapeBaner;
-	int BannerSize_Y;
-	int BannerSize_x;
+	int MarginBottom;
+	int MarginSide;
 	void Awake () {
 
 	}
@@ -14,8 +14,8 @@ public class AdEscapeBaner : MonoBehaviour {
 	}
 	
 	void EscapeBanerDisp () {
-		BannerSize_x = (int)((Screen.width - GetComponent<tk2dSprite>().GetUntrimmedBounds().size.x * PlayerPrefs.GetFloat("WebDpiRatio")) *0.5f);
-		BannerSize_Y = (int)((Screen.height - GetComponent<tk2dSprite>().GetUntrimmedBounds().size.y * PlayerPrefs.GetFloat("WebDpiRatio")) );
+		MarginSide = (int)((Screen.width - GetComponent<tk2dSprite>().GetUntrimmedBounds().size.x * PlayerPrefs.GetFloat("WebDpiRatio")) *0.5f);
+		MarginBottom = (int)((Screen.height - GetComponent<tk2dSprite>().GetUntrimmedBounds().size.y * PlayerPrefs.GetFloat("WebDpiRatio")) );
 		UrlEscapeBanner = "http://ads.example/escape_bana_a.php?aid=APP_ID&bkcolor=000000";
 		Debug.Log (UrlEscapeBanner);
 		webViewObjectEscapeBaner = (new GameObject("webViewObjectEscapeBaner")).AddComponent<WebViewObject>();
@@ -23,7 +23,7 @@ public class AdEscapeBaner : MonoBehaviour {
 			Debug.Log(string.Format("CallFromJS[{0}]", msg));
 		});
 		webViewObjectEscapeBaner.LoadURLWithData(UrlEscapeBanner);
-		webViewObjectEscapeBaner.SetMargins(BannerSize_x, 0, BannerSize_x, BannerSize_Y);
+		webViewObjectEscapeBaner.SetMargins(MarginSide, 0, MarginSide, MarginBottom);
 		webViewObjectEscapeBaner.SetVisibility(true);
 	}
 	void VisibilityOn() {

@@ -550,28 +550,28 @@ public class AdManager : MonoBehaviour {
 			Unitystyle.alignment = TextAnchor.MiddleCenter;
 			Unitystyle.normal.textColor = Color.white;
 			Unitystyle.wordWrap = true;
-			float height = 60.0f;
+			float spacing = 60.0f;
 			float widht = 300.0f;
-			float posx = 40.0f;
+			float height = 40.0f;
 			float posy = 50.0f;
 			float centerx = Screen.width / 2 - widht / 2;
-			GUI.Label(new Rect(centerx, posy, widht, posx),"adEnable == " +  PlayerPrefs.GetString ("adEnable"), Unitystyle);
-			posy += height;
-			GUI.Label(new Rect(centerx, posy, widht, posx),"bannermode == " +  PlayerPrefs.GetString ("BannerMode"), Unitystyle);
-			posy += height;
-			GUI.Label(new Rect(centerx, posy, widht, posx),"bigbannermode == " +  PlayerPrefs.GetString ("BigBannerMode"), Unitystyle);
-			posy += height;
-			GUI.Label(new Rect(centerx, posy, widht, posx),"iconadmode == " +  PlayerPrefs.GetString ("IconadMode"), Unitystyle);
-			posy += height;
-			GUI.Label(new Rect(centerx, posy, widht, posx),"wallmode == " +  PlayerPrefs.GetString ("WallMode"), Unitystyle);
-			posy += height;
-			GUI.Label(new Rect(centerx, posy, widht, posx),"Dpi == " +  PlayerPrefs.GetInt ("Dpi"), Unitystyle);
-			posy += height;
-			GUI.Label(new Rect(centerx, posy, widht, posx),"DpiRatio == " +  PlayerPrefs.GetFloat ("DpiRatio"), Unitystyle);
-			posy += height;
-			GUI.Label(new Rect(centerx, posy, widht, posx),"WebDpiRatio == " +  PlayerPrefs.GetFloat ("WebDpiRatio"), Unitystyle);
-			posy += height;
-			GUI.Label(new Rect(centerx, posy, widht, posx),"Device == " +  PlayerPrefs.GetString ("Device"), Unitystyle);
+			GUI.Label(new Rect(centerx, posy, widht, height),"adEnable == " +  PlayerPrefs.GetString ("adEnable"), Unitystyle);
+			posy += spacing;
+			GUI.Label(new Rect(centerx, posy, widht, height),"bannermode == " +  PlayerPrefs.GetString ("BannerMode"), Unitystyle);
+			posy += spacing;
+			GUI.Label(new Rect(centerx, posy, widht, height),"bigbannermode == " +  PlayerPrefs.GetString ("BigBannerMode"), Unitystyle);
+			posy += spacing;
+			GUI.Label(new Rect(centerx, posy, widht, height),"iconadmode == " +  PlayerPrefs.GetString ("IconadMode"), Unitystyle);
+			posy += spacing;
+			GUI.Label(new Rect(centerx, posy, widht, height),"wallmode == " +  PlayerPrefs.GetString ("WallMode"), Unitystyle);
+			posy += spacing;
+			GUI.Label(new Rect(centerx, posy, widht, height),"Dpi == " +  PlayerPrefs.GetInt ("Dpi"), Unitystyle);
+			posy += spacing;
+			GUI.Label(new Rect(centerx, posy, widht, height),"DpiRatio == " +  PlayerPrefs.GetFloat ("DpiRatio"), Unitystyle);
+			posy += spacing;
+			GUI.Label(new Rect(centerx, posy, widht, height),"WebDpiRatio == " +  PlayerPrefs.GetFloat ("WebDpiRatio"), Unitystyle);
+			posy += spacing;
+			GUI.Label(new Rect(centerx, posy, widht, height),"Device == " +  PlayerPrefs.GetString ("Device"), Unitystyle);
 		}
 	}
 }

@@ -1,12 +1,12 @@
 /*
- * Rotates the object about z by one whole degree every second frame, since i/2 truncates (i=5
- * gives 2).
+ * Rotates the object about z by one whole degree every second frame, since frameCount/2
+ * truncates (5 gives 2).
  */
 using UnityEngine;
 
 public class Gradiant : MonoBehaviour {
 
-		int i;
+		int frameCount;
 		int Rotation_cnt;
 		void Start () {
 		
@@ -15,8 +15,8 @@ public class Gradiant : MonoBehaviour {
 		// Update is called once per frame
 		void Update () {
 		
-			i++;
-			Rotation_cnt = i/2;
+			frameCount++;
+			Rotation_cnt = frameCount/2;
 		
 			transform.rotation = Quaternion.Euler (0,0,Rotation_cnt);
 		}

@@ -115,7 +115,7 @@ public class ItemManager : MonoBehaviour
 	    }
 	}
 	
-	public void ItemGet( int MessageArgment )
+	public void ItemGet( int ItemNum )
 	{
 	    // With all three item boxes full, the item stays where it is.
 	    if( UseItemSprite.All( s => s.renderer.enabled ) )
@@ -123,11 +123,11 @@ public class ItemManager : MonoBehaviour
 	        return;
 	    }
         Singleton<SoundManager>.Instance.PlaySE("アイテムゲット");
-		tk2dSprite ItemSprite   = GameObject.Find( "Item" + MessageArgment).GetComponent< tk2dSprite >();
+		tk2dSprite ItemSprite   = GameObject.Find( "Item" + ItemNum).GetComponent< tk2dSprite >();
 		ItemSprite.gameObject.SetActive(false);
-		string SpriteName2     = ItemSprite.GetCurrentSpriteDef().name;
+		string ItemSpriteName = ItemSprite.GetCurrentSpriteDef().name;
 		
-		PlayerPrefs.SetString( "Item" + MessageArgment, SpriteName2 );
+		PlayerPrefs.SetString( "Item" + ItemNum, ItemSpriteName );
 
 		for( int i = 0; i < UseItemSprite.Length; i++ )
 		{
@@ -139,13 +139,13 @@ public class ItemManager : MonoBehaviour
 		            
 		            PlayerPrefs.SetString( string.Empty + i, UseItemSprite[ i ].GetCurrentSpriteDef().name );
 		            
-		            SpriteName[ i ]                                                   = SpriteName2;
+		            SpriteName[ i ]                                                   = ItemSpriteName;
 		            UseItemSprite[ i ].renderer.enabled                               = true;
 		            UseItemSprite[ i ].collider.enabled                               = true;
 		            UseItemSprite[ i ].scale                                          = Vector3.one;
 		            Vector3 size       = UseItemSprite[ i ].GetUntrimmedBounds().size;
-                	float Size         = System.Math.Max(size.x, size.y);
-                	float UseItemScale = 86 / Size;
+                	float LongestSide  = System.Math.Max(size.x, size.y);
+                	float UseItemScale = 86 / LongestSide;
                 	UseItemSprite[ i ].scale = new Vector3(UseItemScale, UseItemScale, 1);
 		            break;
 				}

@@ -188,11 +188,9 @@ public class UiManager : MonoBehaviour {
 						case "btn_line":
 							Singleton<SoundManager>.Instance.PlaySE("タイトル・リザルトでのボタン");
 							
-							string haveScoretxt1 = "";
-							string haveScoreUrl1 ="";
-							haveScoretxt1	= "『脱出ゲーム おもちゃのちゃちゃちゃ』イラストも可愛くておすすめのアプリ！！→"+PlayerPrefs.GetString("lineurl","http://bit.ly/TGGN7a");
-							haveScoreUrl1 = "http://line.me/R/msg/text/?" + WWW.EscapeURL(haveScoretxt1); // LINEの場合
-							Application.OpenURL(haveScoreUrl1);
+							string lineText = "『脱出ゲーム おもちゃのちゃちゃちゃ』イラストも可愛くておすすめのアプリ！！→"+PlayerPrefs.GetString("lineurl","http://bit.ly/TGGN7a");
+							string lineUrl = "http://line.me/R/msg/text/?" + WWW.EscapeURL(lineText); // LINEの場合
+							Application.OpenURL(lineUrl);
 							break;
 						case "btn_alice":
 							Singleton<SoundManager>.Instance.PlaySE("タイトル・リザルトでのボタン");
@@ -352,8 +350,8 @@ public class UiManager : MonoBehaviour {
 	}
 
 	
-	void HintView(bool IconView){
-		if(IconView){
+	void HintView(bool visible){
+		if(visible){
 			HintObj.SetVisibilityOn();
 		}else{
 			HintObj.SetVisibilityOff();
