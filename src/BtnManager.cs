@@ -135,7 +135,7 @@ public class BtnManager : MonoBehaviour {
 		ItemSelectMode = 1;											//モードの切り替えを初期化する
 
 		// Response ステージ変更に伴いステージ状態を変更する
-		Constans.Stage.SetStageState (0);
+		Constans.Stage.SetStageState (Constans.Stage.Bg1);
 		StagetState = Constans.Stage.GetStageState ();				//ステージ状態の取得
 		
 		// Response アイテムの選択状態を0埋めにしておく
@@ -319,20 +319,20 @@ public class BtnManager : MonoBehaviour {
 		//ScaleUpがfalse(通常値の時) 画面遷移
 		if(ScaleUp == false){
 			var prevstage = Constans.Stage.GetStageState();
-			if(StagetState == 0) {
-				Constans.Stage.SetStageState(1);
+			if(StagetState == Constans.Stage.Bg1) {
+				Constans.Stage.SetStageState(Constans.Stage.Bg2);
 				StageNameSprite.SetSprite ("room_child");
-			}else if(StagetState == 1) {
-				Constans.Stage.SetStageState(2);
+			}else if(StagetState == Constans.Stage.Bg2) {
+				Constans.Stage.SetStageState(Constans.Stage.Bg3);
 				StageNameSprite.SetSprite ("room_bed");
-			}else if(StagetState == 2) {
-				Constans.Stage.SetStageState(3);
+			}else if(StagetState == Constans.Stage.Bg3) {
+				Constans.Stage.SetStageState(Constans.Stage.Bg4);
 				StageNameSprite.SetSprite ("room_bath");
-			}else if(StagetState == 3) {
-				Constans.Stage.SetStageState(4);
+			}else if(StagetState == Constans.Stage.Bg4) {
+				Constans.Stage.SetStageState(Constans.Stage.Bg5);
 				StageNameSprite.SetSprite ("room_door");
-			}else if(StagetState == 4) {
-				Constans.Stage.SetStageState(0);
+			}else if(StagetState == Constans.Stage.Bg5) {
+				Constans.Stage.SetStageState(Constans.Stage.Bg1);
 				StageNameSprite.SetSprite ("room_living");
 			}
 			StagetState = Constans.Stage.GetStageState ();				//ステージ状態を格納しておく
@@ -345,20 +345,20 @@ public class BtnManager : MonoBehaviour {
 		//ScaleUpがfalse(通常値の時) 画面遷移
 		if(ScaleUp == false){
 			var prevstage = Constans.Stage.GetStageState();
-			if(StagetState == 0) {
-				Constans.Stage.SetStageState(4);
+			if(StagetState == Constans.Stage.Bg1) {
+				Constans.Stage.SetStageState(Constans.Stage.Bg5);
 				StageNameSprite.SetSprite ("room_door");
-			}else if(StagetState == 4) {
-				Constans.Stage.SetStageState(3);
+			}else if(StagetState == Constans.Stage.Bg5) {
+				Constans.Stage.SetStageState(Constans.Stage.Bg4);
 				StageNameSprite.SetSprite ("room_bath");
-			}else if(StagetState == 3) {
-				Constans.Stage.SetStageState(2);
+			}else if(StagetState == Constans.Stage.Bg4) {
+				Constans.Stage.SetStageState(Constans.Stage.Bg3);
 				StageNameSprite.SetSprite ("room_bed");
-			}else if(StagetState == 2) {
-				Constans.Stage.SetStageState(1);
+			}else if(StagetState == Constans.Stage.Bg3) {
+				Constans.Stage.SetStageState(Constans.Stage.Bg2);
 				StageNameSprite.SetSprite ("room_child");
-			}else if(StagetState == 1) {
-				Constans.Stage.SetStageState(0);
+			}else if(StagetState == Constans.Stage.Bg2) {
+				Constans.Stage.SetStageState(Constans.Stage.Bg1);
 				StageNameSprite.SetSprite ("room_living");
 			}
 			StagetState = Constans.Stage.GetStageState ();				//ステージ状態を格納しておく

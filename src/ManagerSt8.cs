@@ -42,7 +42,7 @@ public class ManagerSt8: MonoBehaviour
 	}
 	
 	void Update(){
-		if(!FuruFuruFlg && TvTapSprite.renderer.enabled && BM.StagetState == 1){
+		if(!FuruFuruFlg && TvTapSprite.renderer.enabled && BM.StagetState == Constans.Stage.Bg2){
 			var Dir = Input.acceleration.x; 
 			if(Dir > 0.8f && !DirFlg){
 				DirCnt ++;
