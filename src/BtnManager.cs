@@ -85,7 +85,7 @@ public class BtnManager : MonoBehaviour {
 
 
 
-		// Response Status Bar Text ステータスバー関連取得
+		// ステータスバー関連取得
 		Manager = GameObject.Find("Manager");					//Managerオブジェクト指定
 		ItemManager = GameObject.Find("ItemManager");			//ItemManagerオブジェクト指定
 		IM = GameObject.Find("ItemManager").GetComponent<ItemManager>();
@@ -131,14 +131,14 @@ public class BtnManager : MonoBehaviour {
 
 
 
-		// Response ItemSelectMode 選択中のアイテム使用状況把握用
+		// ItemSelectMode 選択中のアイテム使用状況把握用
 		ItemSelectMode = 1;											//モードの切り替えを初期化する
 
-		// Response ステージ変更に伴いステージ状態を変更する
+		// ステージ変更に伴いステージ状態を変更する
 		Constans.Stage.SetStageState (Constans.Stage.Bg1);
 		StagetState = Constans.Stage.GetStageState ();				//ステージ状態の取得
 		
-		// Response アイテムの選択状態を0埋めにしておく
+		// アイテムの選択状態を0埋めにしておく
 		for(int i = 0; i < ItemUseFocus.Length; i++)				//アイテムの状態を初期化
 		{
 			ItemUseFocus[i] = GameObject.Find("UseItemBox" + (i + 1)).GetComponent<tk2dSprite>();	//使用アイテム状態スプライトを格納
@@ -185,14 +185,14 @@ public class BtnManager : MonoBehaviour {
 
 		//アップスクリーン状態の時にクリックの判定を取る......
 		
-		// Response タップ判定処理を入れる
+		// タップ判定処理を入れる
 		if (Input.touchCount != 0) {
 			if (Input.GetTouch (0).phase == TouchPhase.Began) {
 				Ray ray = Camera.main.ScreenPointToRay (Input.GetTouch (0).position);
 				RaycastHit hit;
 				if (Physics.Raycast (ray, out hit)) {
 					//タッチポイントに背景オブジェクトが当たっていた場合処理を続行
-					// Response タッチポイントによる判定
+					// タッチポイントによる判定
 
 					for(int i = 0; i < child_num; i++)	//gimmic_objと名前が一緒なら
 					{
