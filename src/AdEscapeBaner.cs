@@ -22,7 +22,7 @@ public class AdEscapeBaner : MonoBehaviour {
 		webViewObjectEscapeBaner.Init((msg) => {
 			Debug.Log(string.Format("CallFromJS[{0}]", msg));
 		});
-		webViewObjectEscapeBaner.LoadURLWithData(UrlEscapeBanner);
+		webViewObjectEscapeBaner.LoadURL(UrlEscapeBanner);
 		webViewObjectEscapeBaner.SetMargins(MarginSide, 0, MarginSide, MarginBottom);
 		webViewObjectEscapeBaner.SetVisibility(true);
 	}

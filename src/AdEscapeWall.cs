@@ -56,7 +56,7 @@ public class AdEscapeWall : MonoBehaviour {
 			});
 		
 		
-		webViewObjectMenu.LoadURLWithData (UrlMenu);
+		webViewObjectMenu.LoadURL(UrlMenu);
 		
 		
 		webViewObjectMenu.SetVisibility (true);

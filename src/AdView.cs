@@ -25,7 +25,7 @@ public class AdView : MonoBehaviour {
 		webViewObjectAdView.Init((msg) => {
 			Debug.Log(string.Format("CallFromJS[{0}]", msg));
 		});
-		webViewObjectAdView.LoadURLWithData(UrlAdview);
+		webViewObjectAdView.LoadURL(UrlAdview);
 		webViewObjectAdView.SetVisibility(true);
 			
 		webViewObjectAdView.SetMargins(

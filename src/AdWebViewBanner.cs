@@ -89,7 +89,7 @@ public class AdWebViewBanner : MonoBehaviour
                 Debug.Log(string.Format("CallFromJS[{0}]", msg));
             });      
 
-        webViewObjectBanner.LoadURLWithData(UrlAdWebViewBanner);
+        webViewObjectBanner.LoadURL(UrlAdWebViewBanner);
 
         switch (bannersize) 
         {

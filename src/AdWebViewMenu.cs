@@ -30,7 +30,7 @@ public class AdWebViewMenu : MonoBehaviour {
 			Debug.Log(string.Format("CallFromJS[{0}]", msg));
 		});
 		
-		webViewObjectMenu.LoadURLWithData(UrlMenu);	
+		webViewObjectMenu.LoadURL(UrlMenu);	
 		webViewObjectMenu.SetMargins(0,(int)HintCloseBtnSprite.GetUntrimmedBounds().size.y,0,0);	
 		
 		yield return 0;

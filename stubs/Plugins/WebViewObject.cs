@@ -18,8 +18,6 @@ public class WebViewObject : MonoBehaviour
         Engine.Report("[webview] " + name + " loads " + url);
     }
 
-    public void LoadURLWithData(string url) { LoadURL(url); }
-
     public void SetMargins(int left, int top, int right, int bottom)
     {
         Margins = new[] { left, top, right, bottom };
